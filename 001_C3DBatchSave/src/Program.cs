@@ -1,0 +1,32 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace C3D_BatchSave
+{
+    enum ErrorCode
+    {
+        success,
+        setSupportedPathFailed,
+        setTrustedPathFailed,
+        setBothPathFailed,
+        NotExistsKey
+    }
+    static class Program
+    {
+        /// <summary>
+        ///  The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetHighDpiMode(HighDpiMode.SystemAware);
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.SetDefaultFont(new Font(new FontFamily("Microsoft Sans Serif"), 8.25f, System.Drawing.FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))));
+
+            bool isAdmin = args != null && args.Length == 1 && (args[0] == "/a" || args[0] == "/A");
+            Application.Run(new MainForm(isAdmin));
+        }
+    }
+}

@@ -1,0 +1,58 @@
+namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
+{
+    using System = global::System;
+    
+    /// <summary>
+    /// Defines the common parameters needed for catchment details
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("NJsonSchema", "11.0.1.0 (Newtonsoft.Json v13.0.0.0)")]
+    public class Autodesk_aec_water_runoffDetails_timeOfConcentration_1_0_0
+    {
+        /// <summary>
+        /// The added time to the overall perceived runoff path of the catchment.
+        /// </summary>
+        [StorageUnit("percentage")]
+        [Newtonsoft.Json.JsonProperty("urbanCreep", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Range(0D, 200D)]
+        public double UrbanCreep { get; set; }
+
+        /// <summary>
+        /// The calculated total time of concentration of the catchment.
+        /// </summary>
+        [StorageUnit("minutes")]
+        [Newtonsoft.Json.JsonProperty("timeOfConcentration", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Range(0D, 1440D)]
+        public double TimeOfConcentration { get; set; }
+
+        /// <summary>
+        /// The Impervious of the catchment.
+        /// </summary>
+        [StorageUnit("percentage")]
+        [Newtonsoft.Json.JsonProperty("imperviousPercentage", Required = Newtonsoft.Json.Required.Always)]
+        public double ImperviousPercentage { get; set; }
+
+        /// <summary>
+        /// The runoff coefficient for the summer, or if used for all year round runoff.
+        /// </summary>
+        [StorageUnit("fixed")]
+        [Newtonsoft.Json.JsonProperty("summerRunoffCoefficient", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Range(0.1, 1D)]
+        public double SummerRunoffCoefficient { get; set; }
+
+        /// <summary>
+        /// The runoff coefficient for the winter, if used.
+        /// </summary>
+        [StorageUnit("fixed")]
+        [Newtonsoft.Json.JsonProperty("winterRunoffCoefficient", Required = Newtonsoft.Json.Required.DisallowNull, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        [System.ComponentModel.DataAnnotations.Range(0.1, 1D)]
+        public double? WinterRunoffCoefficient { get; set; }
+
+        private System.Collections.Generic.IDictionary<string, object> _additionalProperties;
+        [Newtonsoft.Json.JsonExtensionData]
+        public System.Collections.Generic.IDictionary<string, object> AdditionalProperties
+        {
+            get { return _additionalProperties ?? (_additionalProperties = new System.Collections.Generic.Dictionary<string, object>()); }
+            set { _additionalProperties = value; }
+        }
+    }
+}

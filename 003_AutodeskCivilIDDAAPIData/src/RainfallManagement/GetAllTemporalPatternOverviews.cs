@@ -1,0 +1,16 @@
+using Autodesk.Civil.IDDA.API.Data.DataApi;
+using Autodesk.Civil.IDDA.API.Data.RainfallManagement.Repository;
+
+namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement
+{    
+    internal class GetAllTemporalPatternOverviews(IRainfallRepository rainfallRepository) : ApiOperationHandler
+    {
+        private readonly IRainfallRepository _rainfallRepository = rainfallRepository;
+
+        public override ApiResponse HandleRequest()
+        {
+            var allTemporalPatterns = _rainfallRepository.GetAllTemporalPatternOverviews();
+            return new ApiResponse(IPCCode.Success, allTemporalPatterns);
+        }
+    }
+}

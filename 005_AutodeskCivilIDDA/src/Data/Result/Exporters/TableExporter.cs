@@ -1,0 +1,3 @@
+namespace Autodesk.Civil.IDDA.Data.Result.Exporters
+{
+}

@@ -1,0 +1,11 @@
+namespace Autodesk.Civil.IDDA.Data.Utils
+{
+    public enum RunoffStateEnum
+    {
+        NoCatchments,
+        DynamicCatchments,
+        StaticCatchments,
+        MixedCatchments
+    }
+
+}
