@@ -87,10 +87,10 @@ public class CategoryAxisBuilder
     /// <param name="major">Major tick mark style</param>
     /// <param name="minor">Minor tick mark style</param>
     /// <returns>The builder instance for method chaining</returns>
-    public CategoryAxisBuilder WithTickMarks(TickMarkValues major = TickMarkValues.Outside, TickMarkValues minor = TickMarkValues.Cross)
+    public CategoryAxisBuilder WithTickMarks(TickMarkValues? major = null, TickMarkValues? minor = null)
     {
-        _majorTickMark = major;
-        _minorTickMark = minor;
+        _majorTickMark = major ?? TickMarkValues.Outside;
+        _minorTickMark = minor ?? TickMarkValues.Cross;
         return this;
     }
 
@@ -111,11 +111,11 @@ public class CategoryAxisBuilder
     /// <param name="fontSize">Font size in points (default: 600)</param>
     /// <param name="fontColor">Font color using PresetColorValues (default: Black)</param>
     /// <returns>The builder instance for method chaining</returns>
-    public CategoryAxisBuilder WithTextProperties(int fontSize = 600, DocumentFormat.OpenXml.Drawing.PresetColorValues fontColor = DocumentFormat.OpenXml.Drawing.PresetColorValues.Black)
+    public CategoryAxisBuilder WithTextProperties(int fontSize = 600, DocumentFormat.OpenXml.Drawing.PresetColorValues? fontColor = null)
     {
         _textProperties = new TextPropertiesBuilder()
             .WithFontSize(fontSize)
-            .WithFontColor(fontColor)
+            .WithFontColor(fontColor ?? DocumentFormat.OpenXml.Drawing.PresetColorValues.Black)
             .WithAnchor(DocumentFormat.OpenXml.Drawing.TextAnchoringTypeValues.Top)
             .Build();
         return this;
@@ -161,10 +161,10 @@ public class CategoryAxisBuilder
     /// <param name="alignment">Label alignment</param>
     /// <param name="offset">Distance from axis (0-1000)</param>
     /// <returns>The builder instance for method chaining</returns>
-    public CategoryAxisBuilder WithLabeling(bool autoLabeled = false, LabelAlignmentValues alignment = LabelAlignmentValues.Center, ushort offset = 100)
+    public CategoryAxisBuilder WithLabeling(bool autoLabeled = false, LabelAlignmentValues? alignment = null, ushort offset = 100)
     {
         _autoLabeled = autoLabeled;
-        _labelAlignment = alignment;
+        _labelAlignment = alignment ?? LabelAlignmentValues.Center;
         _labelOffset = offset;
         return this;
     }

@@ -69,27 +69,27 @@ public class ValueAxisBuilder
         return this;
     }
 
-    public ValueAxisBuilder WithTextProperties(int fontSize = 600, PresetColorValues fontColor = PresetColorValues.Black)
+    public ValueAxisBuilder WithTextProperties(int fontSize = 600, PresetColorValues? fontColor = null)
     {
         _textProperties = new TextPropertiesBuilder()
             .WithFontSize(fontSize)
-            .WithFontColor(fontColor)
+            .WithFontColor(fontColor ?? PresetColorValues.Black)
             .WithAnchor(TextAnchoringTypeValues.Top)
             .Build();
         return this;
     }
 
-    public ValueAxisBuilder WithCrossing(double crossesAt = 0, CrossBetweenValues crossBetween = CrossBetweenValues.MidpointCategory)
+    public ValueAxisBuilder WithCrossing(double crossesAt = 0, CrossBetweenValues? crossBetween = null)
     {
         _crossesAt = crossesAt;
-        _crossBetween = crossBetween;
+        _crossBetween = crossBetween ?? CrossBetweenValues.MidpointCategory;
         return this;
     }
 
-    public ValueAxisBuilder WithTickMarks(TickMarkValues major = TickMarkValues.Outside, TickMarkValues minor = TickMarkValues.Cross)
+    public ValueAxisBuilder WithTickMarks(TickMarkValues? major = null, TickMarkValues? minor = null)
     {
-        _majorTickMark = major;
-        _minorTickMark = minor;
+        _majorTickMark = major ?? TickMarkValues.Outside;
+        _minorTickMark = minor ?? TickMarkValues.Cross;
         return this;
     }
 
