@@ -92,7 +92,7 @@ namespace Autodesk.Civil.IDDA.Data.Utils.UnitConversionMatrices
           },
             {
               "MillimeterPerHour", ( // Speed UOM: Millimet/Hour
-                Resources.Resources.SPEED_UNIT_INCHPERHOUR,
+                "mm/h",
                 new Dictionary<string, Double>() {
             { "MillimeterPerHour", 1.0 },
             { "MeterPerHour", 0.001 },
