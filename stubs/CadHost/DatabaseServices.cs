@@ -1,7 +1,10 @@
 // Stand-in for the CAD host's API: an in-memory drawing database (ids, transactions, dictionaries, xrecords) kept in a JSON drawing file.
+using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.IO;
@@ -99,6 +102,53 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (!IsWriteEnabled)
                 throw new InvalidOperationException("eNotOpenForWrite");
         }
+    }
+
+    public struct Extents3d
+    {
+        public Extents3d(Point3d minPoint, Point3d maxPoint)
+        {
+            MinPoint = minPoint;
+            MaxPoint = maxPoint;
+        }
+
+        public Point3d MinPoint { get; }
+
+        public Point3d MaxPoint { get; }
+    }
+
+    public abstract class Entity : DBObject
+    {
+        [JsonIgnore] public bool IsHighlighted { get; private set; }
+
+        // The box around the points that place the entity in the drawing.
+        [JsonIgnore]
+        public Extents3d GeometricExtents
+        {
+            get
+            {
+                var points = GeometryPoints.ToList();
+                if (points.Count == 0)
+                    throw new InvalidOperationException("eInvalidExtents");
+                return new Extents3d(new Point3d(points.Min(p => p.X), points.Min(p => p.Y), points.Min(p => p.Z)),
+                    new Point3d(points.Max(p => p.X), points.Max(p => p.Y), points.Max(p => p.Z)));
+            }
+        }
+
+        protected virtual IEnumerable<Point3d> GeometryPoints => [];
+
+        public void Highlight() => IsHighlighted = true;
+
+        public void Unhighlight() => IsHighlighted = false;
+    }
+
+    public class ViewTableRecord
+    {
+        public Point2d CenterPoint { get; set; }
+
+        public double Width { get; set; }
+
+        public double Height { get; set; }
     }
 
     public class DBDictionary : DBObject
@@ -200,6 +250,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
             reader.Value is string handle ? new ObjectId(database, Convert.ToInt64(handle, 16)) : ObjectId.Null;
     }
 
+    // The drawing file names a stand-in class by its short name ("$type": "OutletDetailFlowControlWeir").
+    internal class ShortNameBinder : DefaultSerializationBinder
+    {
+        public override void BindToName(Type serializedType, out string assemblyName, out string typeName)
+        {
+            base.BindToName(serializedType, out assemblyName, out typeName);
+            if (serializedType.Assembly == typeof(DBObject).Assembly)
+                (assemblyName, typeName) = (null, serializedType.Name);
+        }
+
+        public override Type BindToType(string assemblyName, string typeName) =>
+            assemblyName == null ? Database.TypeOf(typeName) : base.BindToType(assemblyName, typeName);
+    }
+
     public class ObjectEventArgs : EventArgs
     {
         public ObjectEventArgs(DBObject dbObject) { DBObject = dbObject; }
@@ -227,9 +291,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
             TransactionManager = new TransactionManager(this);
             Serializer = JsonSerializer.Create(new JsonSerializerSettings
             {
-                Converters = { new ObjectIdConverter(this) },
+                Converters = { new ObjectIdConverter(this), new StringEnumConverter() },
                 ObjectCreationHandling = ObjectCreationHandling.Replace,
                 TypeNameHandling = TypeNameHandling.Auto,
+                SerializationBinder = new ShortNameBinder(),
             });
             Add(new DBDictionary(), NamedObjectsDictionaryHandle);
         }
@@ -295,7 +360,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         private void Load(JObject drawing)
         {
-            foreach (JObject item in drawing["objects"] ?? new JArray())
+            foreach (JObject item in (drawing["objects"] ?? new JArray()).OrderBy(item => item["handle"] == null))
             {
                 var obj = (DBObject)Activator.CreateInstance(TypeOf((string)item["type"]));
                 Restore(obj, item);
@@ -303,8 +368,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
             }
         }
 
-        private static Type TypeOf(string name) =>
-            typeof(DBObject).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && !t.IsAbstract && typeof(DBObject).IsAssignableFrom(t))
+        internal static Type TypeOf(string name) =>
+            typeof(DBObject).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && !t.IsAbstract)
             ?? throw new InvalidDataException("Unknown object type in drawing: " + name);
     }
 
