@@ -1,5 +1,9 @@
-// Stand-in for the CAD host's API: the application, its documents (one drawing database each) and their events.
+// Stand-in for the CAD host's API: the application, its system variables, its documents (one drawing database each) and their events.
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.AutoCAD.Runtime;
+using Autodesk.AutoCAD.Windows.Data;
+using System.Text;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
@@ -7,40 +11,61 @@ namespace Autodesk.AutoCAD.ApplicationServices
     {
         private static int unnamed;
         private readonly string name;
+        private readonly StringBuilder commandLine = new StringBuilder();
 
         internal Document(Database database)
         {
             Database = database;
+            Editor = new Editor(database);
             name = "Drawing" + ++unnamed + ".dwg";
         }
 
         public Database Database { get; }
 
+        public Editor Editor { get; }
+
         public string Name => IsNamedDrawing ? Database.Filename : name;
 
         public bool IsNamedDrawing => Database.Filename != "";
 
-        public int LockCount { get; internal set; }
+        public event EventHandler<CommandEventArgs> CommandEnded;
 
-        public DocumentLock LockDocument() => new DocumentLock(this);
+        public DocumentLock LockDocument() => new DocumentLock();
+
+        // Typed on the command line: Enter, a line end or a space runs the command named before it.
+        public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand)
+        {
+            foreach (var c in command)
+            {
+                if (c != '\r' && c != '\n' && c != ' ')
+                {
+                    commandLine.Append(c);
+                    continue;
+                }
+                var name = commandLine.ToString();
+                commandLine.Clear();
+                if (name != "")
+                    ExtensionLoader.RunCommand(this, name);
+            }
+        }
+
+        internal void OnCommandEnded(string globalCommandName)
+        {
+            CommandEnded?.Invoke(this, new CommandEventArgs(globalCommandName));
+            Core.Application.OnIdle();
+        }
     }
 
     public class DocumentLock : IDisposable
     {
-        private Document document;
+        public void Dispose() { }
+    }
 
-        internal DocumentLock(Document document)
-        {
-            this.document = document;
-            document.LockCount++;
-        }
+    public class CommandEventArgs : EventArgs
+    {
+        public CommandEventArgs(string globalCommandName) { GlobalCommandName = globalCommandName; }
 
-        public void Dispose()
-        {
-            if (document != null)
-                document.LockCount--;
-            document = null;
-        }
+        public string GlobalCommandName { get; }
     }
 
     public class DocumentCollectionEventArgs : EventArgs
@@ -108,6 +133,17 @@ namespace Autodesk.AutoCAD.ApplicationServices
     public static class Application
     {
         public static DocumentCollection DocumentManager => Core.Application.DocumentManager;
+
+        public static UIBindings UIBindings { get; } = new UIBindings();
+
+        // The help window is not rebuilt: the last address asked for is kept.
+        public static string LastHelpUrl { get; private set; }
+
+        public static void InvokeHelp(string url)
+        {
+            LastHelpUrl = url;
+            Console.WriteLine("Help: " + url);
+        }
     }
 }
 
@@ -115,6 +151,24 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
 {
     public static class Application
     {
+        // System variables keep the type the host gives them; a value set is converted to it.
+        internal static readonly Dictionary<string, object> systemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["QAFLAGS"] = 0,
+            ["COLORTHEME"] = (short)0,
+            ["CPROFILE"] = "<<Unnamed Profile>>",
+        };
+
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
+
+        public static event EventHandler Idle;
+
+        public static object GetSystemVariable(string name) =>
+            systemVariables.TryGetValue(name, out var value) ? value : throw new ArgumentException("eInvalidInput: " + name);
+
+        public static void SetSystemVariable(string name, object value) =>
+            systemVariables[name] = Convert.ChangeType(value, GetSystemVariable(name).GetType());
+
+        internal static void OnIdle() => Idle?.Invoke(null, EventArgs.Empty);
     }
 }

@@ -393,7 +393,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     // Objects opened for write keep their state from before; Abort (or Dispose without Commit) puts it back and drops
-    // the objects the transaction added. The outermost Commit raises ObjectModified/ObjectErased for what was written.
+    // the objects the transaction added. The outermost Commit raises ObjectModified/ObjectErased for what was written,
+    // while it is still the top transaction.
     public class Transaction : IDisposable
     {
         private readonly Database database;
@@ -437,6 +438,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public void Commit()
         {
+            if (!ended && manager.transactions.Count == 1)
+                foreach (var obj in written.Keys.Concat(added).ToList())
+                    database.RaiseModified(obj);
             End();
             var outer = manager.TopTransaction;
             if (outer != null)
@@ -446,8 +450,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 outer.added.AddRange(added);
                 return;
             }
-            foreach (var obj in written.Keys.Concat(added))
-                database.RaiseModified(obj);
             Close();
         }
 
@@ -496,5 +498,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
             get => workingDatabase ??= new Database();
             set => workingDatabase = value;
         }
+
+        // Registry roots of the host's settings, under HKEY_CURRENT_USER and HKEY_LOCAL_MACHINE.
+        public string UserRegistryProductRootKey => @"Software\CadHost\R1.0";
+
+        public string MachineRegistryProductRootKey => @"Software\CadHost\R1.0";
+
+        public string releaseMarketVersion => "2026";
     }
 }

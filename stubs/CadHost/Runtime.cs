@@ -1,4 +1,8 @@
-// Stand-in for the CAD host's API: runtime classes, command and callback markers, loaded services.
+// Stand-in for the CAD host's API: runtime classes, command and callback markers, loaded services, the plug-in loader.
+using Autodesk.AutoCAD.ApplicationServices;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+
 namespace Autodesk.AutoCAD.Runtime
 {
     public class RXObject
@@ -23,5 +27,127 @@ namespace Autodesk.AutoCAD.Runtime
         }
 
         public bool IsDerivedFrom(RXClass other) => other.type.IsAssignableFrom(type);
+    }
+}
+
+namespace Autodesk.AutoCAD.Runtime
+{
+    public interface IExtensionApplication
+    {
+        void Initialize();
+
+        void Terminate();
+    }
+
+    [Flags]
+    public enum CommandFlags { Modal = 0, Redraw = 1, NoPaperSpace = 2 }
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public class CommandMethodAttribute : Attribute
+    {
+        public CommandMethodAttribute(string globalName) : this(null, globalName, null, CommandFlags.Modal) { }
+
+        public CommandMethodAttribute(string groupName, string globalName, CommandFlags flags) : this(groupName, globalName, null, flags) { }
+
+        public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags)
+        {
+            GroupName = groupName;
+            GlobalName = globalName;
+            LocalizedNameId = localizedNameId;
+            Flags = flags;
+        }
+
+        public string GroupName { get; }
+
+        public string GlobalName { get; }
+
+        public string LocalizedNameId { get; }
+
+        public CommandFlags Flags { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public class JavaScriptCallbackAttribute : Attribute
+    {
+        public JavaScriptCallbackAttribute(string name) { Name = name; }
+
+        public string Name { get; }
+    }
+
+    // Services loaded in the host, by name: the storm-water-control module is loaded.
+    public class ServiceDictionary : Dictionary<string, object>
+    {
+        public bool Contains(string key) => ContainsKey(key);
+    }
+
+    public static class SystemObjects
+    {
+        public static ServiceDictionary ServiceDictionary { get; } = new ServiceDictionary { ["BelretecStormWaterControl130"] = new object() };
+    }
+
+    // What the host does with a loaded plug-in: Load starts its IExtensionApplication and registers its commands (run by
+    // Document.SendStringToExecute) and its page callbacks (run by InvokeJavaScriptCallback as a page's call would).
+    public static class ExtensionLoader
+    {
+        private static readonly List<Assembly> assemblies = new List<Assembly>();
+        private static readonly Dictionary<(Document, Type), object> commandObjects = new Dictionary<(Document, Type), object>();
+
+        public static void Load(Assembly assembly)
+        {
+            assemblies.Add(assembly);
+            foreach (var type in assembly.GetTypes().Where(t => typeof(IExtensionApplication).IsAssignableFrom(t) && !t.IsAbstract))
+                ((IExtensionApplication)Activator.CreateInstance(type)).Initialize();
+        }
+
+        private static MethodInfo Find<T>(Func<T, bool> match) where T : Attribute =>
+            assemblies.SelectMany(a => a.GetTypes()).SelectMany(t => t.GetMethods())
+                .FirstOrDefault(m => m.GetCustomAttribute<T>() is T attribute && match(attribute));
+
+        internal static void RunCommand(Document document, string name)
+        {
+            name = name.TrimStart('_', '.');
+            var method = Find<CommandMethodAttribute>(c => string.Equals(c.GlobalName, name, StringComparison.OrdinalIgnoreCase));
+            if (method == null)
+            {
+                document.Editor.WriteMessage("\nUnknown command \"" + name.ToUpperInvariant() + "\".\n");
+                return;
+            }
+            var key = (document, method.DeclaringType);
+            if (!method.IsStatic && !commandObjects.ContainsKey(key))
+                commandObjects[key] = Activator.CreateInstance(method.DeclaringType);
+            Invoke(method, method.IsStatic ? null : commandObjects[key], []);
+            document.OnCommandEnded(method.GetCustomAttribute<CommandMethodAttribute>().GlobalName);
+        }
+
+        // An asynchronous callback is waited for while the Windows Forms loop runs, so it can come back to this thread.
+        public static string InvokeJavaScriptCallback(string name, string payload)
+        {
+            var method = Find<JavaScriptCallbackAttribute>(c => c.Name == name) ?? throw new MissingMethodException("No callback " + name);
+            var result = Invoke(method, null, [payload]);
+            if (result is Task<string> task)
+            {
+                while (!task.IsCompleted)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(1);
+                }
+                result = task.GetAwaiter().GetResult();
+            }
+            ApplicationServices.Core.Application.OnIdle();
+            return (string)result;
+        }
+
+        private static object Invoke(MethodInfo method, object target, object[] arguments)
+        {
+            try
+            {
+                return method.Invoke(target, arguments);
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
     }
 }
