@@ -21,11 +21,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
         }
 
         public Database Database { get; }
-
         public Editor Editor { get; }
-
         public string Name => IsNamedDrawing ? Database.Filename : name;
-
         public bool IsNamedDrawing => Database.Filename != "";
 
         public event EventHandler<CommandEventArgs> CommandEnded;
@@ -133,7 +130,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
     public static class Application
     {
         public static DocumentCollection DocumentManager => Core.Application.DocumentManager;
-
         public static UIBindings UIBindings { get; } = new UIBindings();
 
         // The help window is not rebuilt: the last address asked for is kept.

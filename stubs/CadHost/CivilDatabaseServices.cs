@@ -7,9 +7,7 @@ using Newtonsoft.Json;
 namespace Autodesk.Civil.DatabaseServices
 {
     public enum FlowDirectionType { Unknown, In, Both, LeftToRight, None, Mixed, Backward }
-
     public enum SweptShapeType { Circular, Box, Arch, Elliptical, HorizontalEllipse, Egg }
-
     public enum PipeSubEntityType { Straight, Curved }
 
     public enum PipeNetworkStructureType
@@ -19,43 +17,24 @@ namespace Autodesk.Civil.DatabaseServices
     }
 
     public enum PartType { Null, Junction, InletOutlet, Barrel }
-
     public enum BoundingShapeType { Cylindrical, Rectangular }
-
     public enum InletLocationType { OnGrade, InSag, Online }
-
     public enum InletGrateType { P50, P50x100, P30, CurvedVane, TiltBar4560, TiltBar3085, Reticuline }
-
     public enum InletThroatAngle { Horizontal, Vertical, Inclined }
-
     public enum RunoffMethod { Rational, ModifiedRational, ScsSbuhTransformed, Toc, Sbuh, Swmm }
-
     public enum CatchmentShapeType { Curvilinear, Triangular }
-
     public enum InitialAbstractionType { Depth, Fraction }
-
     public enum InternalRouting { Direct, Outlet, Swale }
-
     public enum InfiltrationMethod { Horton, ModifiedHorton, GreenAmpt, ModifiedGreenAmpt, SCSCurveNumber }
-
     public enum TimeOfConcentrationCalculationMethod { UserDefined, TR55 }
-
     public enum TR55FlowSegmentType { Sheet, Shallow, Channel }
-
     public enum ShallowFlowSurfaceType { Unpaved, Paved, ShortGrass, CultivatedStraight, Woodland, NearlyBare, GrassedWaterway, ForestHeavyLitter }
-
     public enum InletDetailCapacityType { NoRestriction }
-
     public enum InletDestination { Default, PondingArea }
-
     public enum OutletDetailFlowControlType { FreeDischarge, Weir, Orifice }
-
     public enum OutfallDetailOutfallType { FreeDischarge }
-
     public enum VelocityType { ColebrookWhite, Manning }
-
     public enum PerimeterType { Circular, Rectangular, Irregular }
-
     public enum CrossSectionType { Trapezoidal, Rectangular, Triangular, Custom }
 
     public abstract class Entity : Autodesk.AutoCAD.DatabaseServices.Entity
@@ -82,45 +61,25 @@ namespace Autodesk.Civil.DatabaseServices
         private double hydraulicGradeLineUp, hydraulicGradeLineDown, energyGradeLineUp, energyGradeLineDown;
 
         public ObjectId StartStructureId { get; set; }
-
         public ObjectId EndStructureId { get; set; }
-
         public FlowDirectionType FlowDirection { get; set; } = FlowDirectionType.LeftToRight;
-
         public SweptShapeType CrossSectionalShape { get; set; }
-
         public PipeSubEntityType SubEntityType { get; set; }
-
         public Point3d StartPoint { get; set; }
-
         public Point3d EndPoint { get; set; }
-
         public double StartInvertElevation { get; set; }
-
         public double EndInvertElevation { get; set; }
-
         public double InnerDiameterOrWidth { get; set; }
-
         public double InnerHeight { get; set; }
-
         public double Length2DCenterToCenter { get; set; }
-
         public bool HasManningCoefficient { get; set; } = true;
-
         public double ManningCoefficient { get; set; }
-
         public double EntryLoss { get; set; }
-
         public double ExitLoss { get; set; }
-
         public double AverageLoss { get; set; }
-
         public double HydraulicGradeLineUp { get => hydraulicGradeLineUp; set { AssertWriteEnabled(); hydraulicGradeLineUp = value; } }
-
         public double HydraulicGradeLineDown { get => hydraulicGradeLineDown; set { AssertWriteEnabled(); hydraulicGradeLineDown = value; } }
-
         public double EnergyGradeLineUp { get => energyGradeLineUp; set { AssertWriteEnabled(); energyGradeLineUp = value; } }
-
         public double EnergyGradeLineDown { get => energyGradeLineDown; set { AssertWriteEnabled(); energyGradeLineDown = value; } }
 
         public Point3d GetPointAtParam(double param) => new Point3d(
@@ -139,57 +98,31 @@ namespace Autodesk.Civil.DatabaseServices
         private double hydraulicGradeLine, energyGradeLine;
 
         public PipeNetworkStructureType StructureType { get; set; }
-
         public PartType PartType { get; set; } = PartType.Junction;
-
         public BoundingShapeType BoundingShape { get; set; }
-
         public InletLocationType InletLocation { get; set; }
-
         public InletGrateType InletGrateType { get; set; }
-
         public InletThroatAngle InletThroatAngle { get; set; }
-
         public ObjectId BypassTarget { get; set; }
-
         public Point3d Position { get; set; }
-
         public double RimElevation { get; set; }
-
         public double SumpElevation { get; set; }
-
         public double SumpDepth { get; set; }
-
         public double InnerDiameterOrWidth { get; set; }
-
         public double InnerLength { get; set; }
-
         [JsonIgnore] public double RimToSumpHeight => RimElevation - SumpElevation;
-
         public double InletLocalDepression { get; set; }
-
         public double InletClogging { get; set; }
-
         public double InletRoadCrossSlope { get; set; }
-
         public double InletGutterCrossSlope { get; set; }
-
         public double InletGutterWidth { get; set; }
-
         public double InletGutterManningsCoefficient { get; set; }
-
         public double InletLongitudinalSlope { get; set; }
-
         public double InletGrateLength { get; set; }
-
         public double InletGrateWidth { get; set; }
-
         public double InletCurbOpeningLength { get; set; }
-
         public double InletCurbOpeningHeight { get; set; }
-
         public double HydraulicGradeLine { get => hydraulicGradeLine; set { AssertWriteEnabled(); hydraulicGradeLine = value; } }
-
         public double EnergyGradeLine { get => energyGradeLine; set { AssertWriteEnabled(); energyGradeLine = value; } }
 
         // The pipes of the drawing that start or end at this structure, in drawing order.
@@ -218,34 +151,22 @@ namespace Autodesk.Civil.DatabaseServices
     public class FlowSegment
     {
         public int Index { get; set; }
-
         public TR55FlowSegmentType FlowType { get; set; }
-
         public double Length { get; set; }
-
         public double Slope { get; set; }
-
         public double Rainfall2yr24hr { get; set; }
-
         public ShallowFlowSurfaceType SurfaceType { get; set; }
-
         public double ManningRoughness { get; set; }
-
         public double CrossSectionArea { get; set; }
-
         public double WettedPerimeter { get; set; }
-
         public double Velocity { get; set; }
-
         public double TravelTime { get; set; }
-
         public bool IsTravelTimeCalculated { get; set; }
     }
 
     public class FlowPath
     {
         public List<FlowSegment> Segments { get; set; } = new List<FlowSegment>();
-
         [JsonIgnore] public int FlowSegmentCount => Segments.Count;
 
         public FlowSegment GetFlowSegmentAt(int index) => Segments[index];
@@ -254,7 +175,6 @@ namespace Autodesk.Civil.DatabaseServices
     public class Catchment : Entity
     {
         public ObjectId ReferenceDischargeObjectId { get; set; }
-
         public Point3dCollection BoundaryPolyline3d { get; set; } = new Point3dCollection();
 
         // Plan area inside the boundary.
@@ -263,69 +183,37 @@ namespace Autodesk.Civil.DatabaseServices
             p.X * BoundaryPolyline3d[(i + 1) % BoundaryPolyline3d.Count].Y - BoundaryPolyline3d[(i + 1) % BoundaryPolyline3d.Count].X * p.Y).Sum()) / 2;
 
         public RunoffMethod RunoffMethod { get; set; }
-
         public CatchmentShapeType ShapeType { get; set; }
-
         public InitialAbstractionType InitialAbstractionType { get; set; }
-
         public InternalRouting InternalRouting { get; set; }
-
         public InfiltrationMethod InfiltrationMethod { get; set; }
-
         public TimeOfConcentrationCalculationMethod TimeOfConcentrationCalculationMethod { get; set; }
-
         public FlowPath FlowPath { get; set; } = new FlowPath();
-
         public double TimeOfConcentration { get; set; }
-
         public double RunoffCoefficient { get; set; }
-
         public double RecessionMultiplier { get; set; }
-
         public double DurationOfPeak { get; set; }
-
         public int ShapeFactor { get; set; }
-
         public double InitialAbstractionDepth { get; set; }
-
         public double InitialAbstractionFraction { get; set; }
-
         public double CompositeCurveNumber { get; set; }
-
         public double ImperviousArea { get; set; }
-
         public double AverageSlope { get; set; }
-
         public double EquivalentWidth { get; set; }
-
         public double RoutingPercentage { get; set; }
-
         public double ImperviousManningsN { get; set; }
-
         public double ImperviousDeppressionStorageDepth { get; set; }
-
         public double ImperviousNoDepression { get; set; }
-
         public double PerviousManningsN { get; set; }
-
         public double PerviousDeppressionStorageDepth { get; set; }
-
         public double MinInfiltrationRate { get; set; }
-
         public double MaxInfiltrationRate { get; set; }
-
         public double MaxInfiltrationVolume { get; set; }
-
         public double HortonDryingTime { get; set; }
-
         public double DecayConstant { get; set; }
-
         public double Conductivity { get; set; }
-
         public double SuctionHead { get; set; }
-
         public double InitialDeficit { get; set; }
-
         public double CurveNumberDryingTime { get; set; }
 
         protected override IEnumerable<Point3d> GeometryPoints => BoundaryPolyline3d;
@@ -334,17 +222,11 @@ namespace Autodesk.Civil.DatabaseServices
     public class ChannelLongitudinalSlope
     {
         public string Name { get; set; } = "";
-
         public double Slope { get; set; }
-
         public double Length { get; set; }
-
         public double StartStation { get; set; }
-
         public double EndStation { get; set; }
-
         public double StartElevation { get; set; }
-
         public double EndElevation { get; set; }
     }
 
@@ -356,85 +238,60 @@ namespace Autodesk.Civil.DatabaseServices
     public class ChannelDesignCrossSectionTrapezoidal : ChannelDesignCrossSection
     {
         public override CrossSectionType CrossSectionType => CrossSectionType.Trapezoidal;
-
         public double BottomWidth { get; set; }
-
         public double Depth { get; set; }
-
         public double SideSlope { get; set; }
     }
 
     public class ChannelDesignCrossSectionRectangular : ChannelDesignCrossSection
     {
         public override CrossSectionType CrossSectionType => CrossSectionType.Rectangular;
-
         public double Width { get; set; }
-
         public double Height { get; set; }
     }
 
     public class ChannelDesignCrossSectionTriangular : ChannelDesignCrossSection
     {
         public override CrossSectionType CrossSectionType => CrossSectionType.Triangular;
-
         public double Height { get; set; }
-
         public double SideSlope { get; set; }
     }
 
     public class ChannelDesignCrossSectionCustom : ChannelDesignCrossSection
     {
         public override CrossSectionType CrossSectionType => CrossSectionType.Custom;
-
         public Point2dCollection SectionPointsForDrainageAnalysis { get; set; } = new Point2dCollection();
     }
 
     public class Channel : Entity
     {
         public ObjectId StartConnectionId { get; set; }
-
         public ObjectId EndConnectionId { get; set; }
-
         public List<ChannelLongitudinalSlope> LongitudinalSlopes { get; set; } = new List<ChannelLongitudinalSlope>();
-
         public bool IsLongitudinalSlopesValid { get; set; } = true;
-
         public double EntryLossCoefficient { get; set; }
-
         public double ExitLossCoefficient { get; set; }
-
         public double AverageLossCoefficient { get; set; }
-
         public double StartElevation { get; set; }
-
         public double EndElevation { get; set; }
-
         public double Length2D { get; set; }
-
         public double ManningCoefficient { get; set; }
-
         public ChannelDesignCrossSection CrossSectionData { get; set; }
     }
 
     public class StageStorageItem
     {
         public double Depth { get; set; }
-
         public double Area { get; set; }
-
         public double Volume { get; set; }
     }
 
     public class StormWaterControlInlet
     {
         public string Name { get; set; } = "";
-
         public InletDetailCapacityType InletCapacityType { get; set; }
-
         public Point3d AttachmentPoint { get; set; }
-
         public ObjectIdCollection ConnectedObjectIds { get; set; } = new ObjectIdCollection();
-
         public InletDestination InletDestination { get; set; }
     }
 
@@ -446,27 +303,21 @@ namespace Autodesk.Civil.DatabaseServices
     public class OutletDetailFlowControlWeir : OutletDetailFlowControl
     {
         public double Width { get; set; }
-
         public double CrestElevation { get; set; }
     }
 
     public class OutletDetailFlowControlOrifice : OutletDetailFlowControl
     {
         public double Diameter { get; set; }
-
         public double InvertElevation { get; set; }
     }
 
     public class StormWaterControlOutlet
     {
         public string Name { get; set; } = "";
-
         public Point3d AttachmentPoint { get; set; }
-
         public ObjectId ConnectedObjectId { get; set; }
-
         public OutletDetailFlowControlType FlowControlType { get; set; }
-
         public OutletDetailFlowControl FlowControl { get; set; }
     }
 
@@ -478,39 +329,22 @@ namespace Autodesk.Civil.DatabaseServices
     public abstract class StormWaterControl : Entity
     {
         public Point3d Location { get; set; }
-
         public List<StormWaterControlInlet> Inlets { get; set; } = new List<StormWaterControlInlet>();
-
         public List<StormWaterControlOutlet> Outlets { get; set; } = new List<StormWaterControlOutlet>();
-
         public StormWaterControlOutfall Outfall { get; set; }
-
         public List<StageStorageItem> StageStorage { get; set; } = new List<StageStorageItem>();
-
         public VelocityType VelocityType { get; set; }
-
         public PerimeterType PerimeterType { get; set; }
-
         public double TopElevation { get; set; }
-
         public double BottomElevation { get; set; }
-
         public double Depth { get; set; }
-
         public double SideInfiltrationRate { get; set; }
-
         public double SafetyFactor { get; set; }
-
         public double TravelTimeLength { get; set; }
-
         public double Freeboard { get; set; }
-
         public double BottomInfiltrationRate { get; set; }
-
         public double VelocityRoughness { get; set; }
-
         public double Porosity { get; set; }
-
         public double InitialDepth { get; set; }
 
         public IEnumerable<StormWaterControlInlet> GetInletDetails() => Inlets;
@@ -551,7 +385,6 @@ namespace Autodesk.Civil.Runtime
         public CivilAttribute(uint attrId) { Id = attrId; }
 
         public uint Id { get; }
-
         public object Value { get; internal set; }
     }
 }

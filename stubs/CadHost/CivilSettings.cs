@@ -7,19 +7,12 @@ using Newtonsoft.Json;
 namespace Autodesk.Civil.Settings
 {
     public enum DrawingUnitType { Feet, Meters, WORLDUNIT_METER = Meters }
-
     public enum ImperialToMetricConversion { InternationalFoot, UsSurveyFoot }
-
     public enum LinearUnitType { Meter, Millimeter, Centimeter, Decimeter, Kilometer, Foot, FootUS, Inch, Yard, Mile }
-
     public enum AreaUnitType { SquareMeter, SquareKilometer, Hectare, SquareFoot, SquareYard, SquareMile, Acre }
-
     public enum VolumeUnitType { CubicMeter, CubicFoot, CubicYard }
-
     public enum TimeUnitType { Second, Minute, Hour, Day, Year }
-
     public enum SpeedUnitType { MeterPerSec, KilometerPerHour, MeterPerHour, MillimeterPerHour, FootPerSec, MilePerHour, InchPerHour }
-
     public enum GradeSlopeFormatType { RiseRun, RunRise, Percent, Decimal, PerMille }
 
     // A settings value; the drawing file holds it as the bare value.
@@ -51,33 +44,24 @@ namespace Autodesk.Civil.Settings
         }
 
         public Property<T> Unit { get; set; }
-
         public Property<int> Precision { get; set; }
     }
 
     public class SettingsFormat
     {
         public Property<GradeSlopeFormatType> Format { get; set; } = new Property<GradeSlopeFormatType>(GradeSlopeFormatType.Percent);
-
         public Property<int> Precision { get; set; } = new Property<int>(2);
     }
 
     public class SettingsAmbient
     {
         public SettingsUnit<LinearUnitType> Distance { get; set; } = new SettingsUnit<LinearUnitType>(LinearUnitType.Meter, 3);
-
         public SettingsUnit<LinearUnitType> Dimension { get; set; } = new SettingsUnit<LinearUnitType>(LinearUnitType.Millimeter, 0);
-
         public SettingsUnit<LinearUnitType> Coordinate { get; set; } = new SettingsUnit<LinearUnitType>(LinearUnitType.Meter, 3);
-
         public SettingsUnit<LinearUnitType> Elevation { get; set; } = new SettingsUnit<LinearUnitType>(LinearUnitType.Meter, 3);
-
         public SettingsUnit<TimeUnitType> Time { get; set; } = new SettingsUnit<TimeUnitType>(TimeUnitType.Minute, 2);
-
         public SettingsUnit<AreaUnitType> Area { get; set; } = new SettingsUnit<AreaUnitType>(AreaUnitType.SquareMeter, 2);
-
         public SettingsUnit<VolumeUnitType> Volume { get; set; } = new SettingsUnit<VolumeUnitType>(VolumeUnitType.CubicMeter, 2);
-
         public SettingsUnit<SpeedUnitType> Speed { get; set; } = new SettingsUnit<SpeedUnitType>(SpeedUnitType.KilometerPerHour, 2);
     }
 
@@ -94,21 +78,18 @@ namespace Autodesk.Civil.Settings
     public class SettingsCatchment : SettingsAmbient
     {
         public SettingsFormat Slope { get; set; } = new SettingsFormat();
-
         public SettingsFormat GradeSlope { get; set; } = new SettingsFormat();
     }
 
     public class SettingsUnitZone
     {
         public DrawingUnitType DrawingUnits { get; set; } = DrawingUnitType.Meters;
-
         public ImperialToMetricConversion ImperialToMetricConversion { get; set; }
     }
 
     public class SettingsDrawing
     {
         public SettingsUnitZone UnitZoneSettings { get; set; } = new SettingsUnitZone();
-
         public SettingsAmbient AmbientSettings { get; set; } = new SettingsAmbient();
     }
 
@@ -116,11 +97,8 @@ namespace Autodesk.Civil.Settings
     public class SettingsRoot : DBObject
     {
         public SettingsDrawing DrawingSettings { get; set; } = new SettingsDrawing();
-
         public SettingsPipe PipeSettings { get; set; } = new SettingsPipe();
-
         public SettingsStructure StructureSettings { get; set; } = new SettingsStructure();
-
         public SettingsCatchment CatchmentSettings { get; set; } = new SettingsCatchment();
 
         public T GetSettings<T>() => (T)GetType().GetProperties().First(p => p.PropertyType == typeof(T)).GetValue(this);

@@ -12,7 +12,6 @@ using System.IO;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead, ForWrite }
-
     public enum DxfCode { Text = 1, BinaryChunk = 310 }
 
     public struct Handle
@@ -35,15 +34,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         public static ObjectId Null => default;
-
         public Database Database { get; }
-
         public bool IsNull => Database == null;
-
         public bool IsValid => Database?.Find(this) != null;
-
         public bool IsErased => Database?.Find(this)?.IsErased ?? false;
-
         public RXClass ObjectClass => Database?.Find(this) is DBObject obj ? RXObject.GetClass(obj.GetType()) : null;
 
         public DBObject GetObject(OpenMode mode) =>
@@ -80,15 +74,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal bool writeEnabled;
 
         [JsonIgnore] public ObjectId ObjectId { get; internal set; }
-
         [JsonIgnore] public Handle Handle => new Handle(ObjectId.handle);
-
         [JsonIgnore] public Database Database => ObjectId.Database;
-
         [JsonIgnore] public bool IsErased { get; internal set; }
-
         [JsonIgnore] public bool IsModified { get; internal set; }
-
         [JsonIgnore] public bool IsWriteEnabled => writeEnabled || ObjectId.IsNull;
 
         public void Erase()
@@ -113,7 +102,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         public Point3d MinPoint { get; }
-
         public Point3d MaxPoint { get; }
     }
 
@@ -145,9 +133,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class ViewTableRecord
     {
         public Point2d CenterPoint { get; set; }
-
         public double Width { get; set; }
-
         public double Height { get; set; }
     }
 
@@ -199,7 +185,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         public short TypeCode { get; }
-
         public object Value { get; }
     }
 
@@ -300,9 +285,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         public TransactionManager TransactionManager { get; }
-
         public ObjectId NamedObjectsDictionaryId => new ObjectId(this, NamedObjectsDictionaryHandle);
-
         public string Filename { get; private set; } = "";
 
         internal JsonSerializer Serializer { get; }
@@ -381,7 +364,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal TransactionManager(Database database) { this.database = database; }
 
         public Transaction TopTransaction => transactions.LastOrDefault();
-
         public int NumberOfActiveTransactions => transactions.Count;
 
         public Transaction StartTransaction()
@@ -501,9 +483,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         // Registry roots of the host's settings, under HKEY_CURRENT_USER and HKEY_LOCAL_MACHINE.
         public string UserRegistryProductRootKey => @"Software\CadHost\R1.0";
-
         public string MachineRegistryProductRootKey => @"Software\CadHost\R1.0";
-
         public string releaseMarketVersion => "2026";
     }
 }

@@ -14,7 +14,6 @@ namespace Autodesk.AutoCAD.EditorInput
         }
 
         public PromptStatus Status { get; }
-
         public string StringResult { get; }
     }
 
@@ -65,11 +64,8 @@ namespace Autodesk.AutoCAD.EditorInput
         public PromptIntegerOptions(string message) : base(message) { }
 
         public bool AllowNone { get; set; }
-
         public int LowerLimit { get; set; } = int.MinValue;
-
         public int UpperLimit { get; set; } = int.MaxValue;
-
         public int DefaultValue { get; set; }
     }
 
@@ -97,7 +93,6 @@ namespace Autodesk.AutoCAD.EditorInput
         internal Editor(Database database) { this.database = database; }
 
         public static Queue<string> Answers { get; } = new Queue<string>();
-
         public static Func<string, string> AnswerProvider { get; set; } = message => Answers.Count > 0 ? Answers.Dequeue() : null;
 
         internal static string NextAnswer(string message)

@@ -13,7 +13,6 @@ namespace Autodesk.AutoCAD.Geometry
         }
 
         public double X { get; }
-
         public double Y { get; }
     }
 
@@ -28,9 +27,7 @@ namespace Autodesk.AutoCAD.Geometry
         }
 
         public double X { get; }
-
         public double Y { get; }
-
         public double Z { get; }
     }
 

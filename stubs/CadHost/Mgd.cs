@@ -10,7 +10,6 @@ namespace Autodesk.Civil.IDDA.Mgd
     public static class ServiceUtils
     {
         public static EnvironmentType Environment { get; set; } = EnvironmentType.PROD;
-
         public static string UserId { get; set; } = "standin-user";
 
         public static EnvironmentType GetEnvironmentType() => Environment;
@@ -46,13 +45,9 @@ namespace Autodesk.Civil.IDDA.Mgd
         }
 
         public static List<HtmlPaletteSet> Instances { get; } = new List<HtmlPaletteSet>();
-
         public string Title { get; }
-
         public Uri Uri { get; }
-
         public bool Visible { get; set; }
-
         public bool Floating { get; set; } = true;
 
         public void Dispose()
@@ -66,11 +61,8 @@ namespace Autodesk.Civil.IDDA.Mgd
     public class HtmlDialog
     {
         public static HtmlDialog Current { get; private set; }
-
         public string DialogId { get; set; }
-
         public string Uri { get; private set; }
-
         public bool Visible { get; private set; }
 
         public void ShowDialog(string uri, int width, int height)
@@ -99,9 +91,7 @@ namespace Autodesk.Civil.Internal
         public AdpWaypoint(string name) { Name = name; }
 
         public static List<AdpWaypoint> Reached { get; } = new List<AdpWaypoint>();
-
         public string Name { get; }
-
         public Dictionary<string, object> Attributes { get; } = new Dictionary<string, object>();
 
         public void addAttribute(string key, string value) => Attributes[key] = value;

@@ -58,11 +58,8 @@ namespace Autodesk.AutoCAD.Runtime
         }
 
         public string GroupName { get; }
-
         public string GlobalName { get; }
-
         public string LocalizedNameId { get; }
-
         public CommandFlags Flags { get; }
     }
 

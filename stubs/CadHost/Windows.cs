@@ -17,11 +17,8 @@ namespace Autodesk.AutoCAD.Windows
         }
 
         public string Title { get; }
-
         public string DefaultName { get; }
-
         public string Extension { get; }
-
         public string Filename { get; private set; } = "";
 
         public DialogResult ShowDialog()
@@ -128,21 +125,13 @@ namespace Autodesk.Windows
     public class RibbonItem
     {
         public string Id { get; set; }
-
         public string UID { get; set; }
-
         public string Text { get; set; }
-
         public bool ShowText { get; set; }
-
         public RibbonItemSize Size { get; set; }
-
         public object ToolTip { get; set; }
-
         public bool IsToolTipEnabled { get; set; }
-
         public ICommand CommandHandler { get; set; }
-
         public object CommandParameter { get; set; }
 
         // WPF values, not kept: the stand-in runs where WPF does not.
@@ -160,13 +149,9 @@ namespace Autodesk.Windows
     public class RibbonToolTip
     {
         public string Title { get; set; }
-
         public object Content { get; set; }
-
         public bool IsHelpEnabled { get; set; }
-
         public string Command { get; set; }
-
         public string HelpTopic { get; set; }
     }
 
@@ -178,16 +163,13 @@ namespace Autodesk.Windows
     public class RibbonPanel
     {
         public string Id { get; set; }
-
         public RibbonPanelSource Source { get; } = new RibbonPanelSource();
     }
 
     public class RibbonTab
     {
         public string Id { get; set; }
-
         public bool IsActive { get; set; }
-
         public List<RibbonPanel> Panels { get; } = new List<RibbonPanel>();
 
         public event EventHandler Activated;
