@@ -1,5 +1,6 @@
 // Stand-in for the CAD host's API: runtime classes, command and callback markers, loaded services, the plug-in loader.
 using Autodesk.AutoCAD.ApplicationServices;
+using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 
@@ -92,13 +93,49 @@ namespace Autodesk.AutoCAD.Runtime
         public static void Load(Assembly assembly)
         {
             assemblies.Add(assembly);
-            foreach (var type in assembly.GetTypes().Where(t => typeof(IExtensionApplication).IsAssignableFrom(t) && !t.IsAbstract))
+            foreach (var type in TypesOf(assembly).Where(t => !t.IsAbstract && t.GetInterfaces().Contains(typeof(IExtensionApplication))))
                 ((IExtensionApplication)Activator.CreateInstance(type)).Initialize();
         }
 
+        // Types and methods whose signatures need WPF, which does not load here, are passed over.
+        private static IEnumerable<Type> TypesOf(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
+
+        private static IEnumerable<MethodInfo> MethodsOf(Type type)
+        {
+            try
+            {
+                return type.GetMethods();
+            }
+            catch (Exception e) when (e is TypeLoadException || e is FileNotFoundException)
+            {
+                return [];
+            }
+        }
+
+        private static bool Marked<T>(MethodInfo method, Func<T, bool> match) where T : Attribute
+        {
+            try
+            {
+                return method.GetCustomAttribute<T>() is T attribute && match(attribute);
+            }
+            catch (Exception e) when (e is TypeLoadException || e is FileNotFoundException)
+            {
+                return false;
+            }
+        }
+
         private static MethodInfo Find<T>(Func<T, bool> match) where T : Attribute =>
-            assemblies.SelectMany(a => a.GetTypes()).SelectMany(t => t.GetMethods())
-                .FirstOrDefault(m => m.GetCustomAttribute<T>() is T attribute && match(attribute));
+            assemblies.SelectMany(TypesOf).SelectMany(MethodsOf).FirstOrDefault(m => Marked(m, match));
 
         internal static void RunCommand(Document document, string name)
         {

@@ -112,9 +112,19 @@ namespace Autodesk.AutoCAD.Ribbon
     // The host has no ribbon until one is set here.
     public static class RibbonServices
     {
+        private static RibbonPaletteSet ribbonPaletteSet;
+
         public static event EventHandler RibbonPaletteSetCreated;
 
-        public static RibbonPaletteSet RibbonPaletteSet { get; set; }
+        public static RibbonPaletteSet RibbonPaletteSet
+        {
+            get => ribbonPaletteSet;
+            set
+            {
+                ribbonPaletteSet = value;
+                RibbonPaletteSetCreated?.Invoke(value, EventArgs.Empty);
+            }
+        }
     }
 }
 
@@ -168,11 +178,23 @@ namespace Autodesk.Windows
 
     public class RibbonTab
     {
+        private bool isActive;
+
         public string Id { get; set; }
-        public bool IsActive { get; set; }
         public List<RibbonPanel> Panels { get; } = new List<RibbonPanel>();
 
         public event EventHandler Activated;
+
+        public bool IsActive
+        {
+            get => isActive;
+            set
+            {
+                isActive = value;
+                if (value)
+                    Activated?.Invoke(this, EventArgs.Empty);
+            }
+        }
 
         public RibbonPanel FindPanel(string id) => Panels.FirstOrDefault(p => p.Id == id);
     }
