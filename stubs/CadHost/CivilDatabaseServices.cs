@@ -98,7 +98,7 @@ namespace Autodesk.Civil.DatabaseServices
         private double hydraulicGradeLine, energyGradeLine;
 
         public PipeNetworkStructureType StructureType { get; set; }
-        public PartType PartType { get; set; } = PartType.Junction;
+        public PartType PartType { get; set; }
         public BoundingShapeType BoundingShape { get; set; }
         public InletLocationType InletLocation { get; set; }
         public InletGrateType InletGrateType { get; set; }
