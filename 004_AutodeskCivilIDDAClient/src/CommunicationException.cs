@@ -1,4 +1,4 @@
-using static Autodesk.Civil.IDDA.API.Data.DataApi;
+using Autodesk.Civil.IDDA.API.Data.DataApi;
 
 namespace Autodesk.Civil.IDDA.Client
 {

@@ -1,6 +1,6 @@
 using System.Net.Http.Headers;
 using Autodesk.Civil.IDDA.Mgd;
-using static Autodesk.Civil.IDDA.API.Data.DataApi;
+using Autodesk.Civil.IDDA.API.Data.DataApi;
 
 namespace Autodesk.Civil.IDDA.Client
 {

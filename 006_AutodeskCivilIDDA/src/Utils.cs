@@ -18,7 +18,7 @@ using Autodesk.Civil.IDDA.Data.Utils;
 using Autodesk.Civil.IDDA.Resources;
 using Autodesk.Civil.IDDA.Service;
 using Microsoft.Win32;
-using static Autodesk.Civil.IDDA.API.Data.DataApi;
+using Autodesk.Civil.IDDA.API.Data.DataApi;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using Civil = Autodesk.Civil.ApplicationServices.CivilApplication;
 using CivilDb = Autodesk.Civil.DatabaseServices;

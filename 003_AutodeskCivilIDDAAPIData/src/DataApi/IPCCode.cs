@@ -51,4 +51,10 @@ public enum IPCCode : ushort
     ERROR_INVALID_PAYLOAD = 700,
     ERROR_DRAWING_ACCESS,
     ERROR_OBJECT_NOT_FOUND,
+
+    Success = OK,
+    DefaultSuccessCode = OK,
+    BadRequest = ERROR_INVALID_PAYLOAD,
+    ErrMalformedInputPayload = ERROR_INVALID_PAYLOAD,
+    InvalidRequestPayload = ERROR_INVALID_PAYLOAD,
 }

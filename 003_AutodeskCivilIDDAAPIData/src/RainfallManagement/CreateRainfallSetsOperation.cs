@@ -8,7 +8,7 @@ internal class CreateRainfallSetsOperation(IRainfallRepository rainfallRepositor
 {
     public override ApiResponse HandleRequest(List<RainfallSetInput> payload)
     {
-        _ = rainfallRepository.CreateRainfallSets(payload);
+        rainfallRepository.CreateRainfallSets(payload);
         return new ApiResponse(IPCCode.OK);
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Autodesk.Civil.IDDA.API.Data.RainfallManagement.CommandHandlers;
 
 namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement;
 

@@ -5,7 +5,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 
-using Autodesk.Civil.IDDA.API.Data.RainfallManagement.CommandHandlers;
 
 namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement;
 

@@ -11,6 +11,7 @@ using Autodesk.Civil.IDDA.API.Data.AnalysisCriteria;
 
 namespace Autodesk.Civil.IDDA.API.Data.Utils
 {
+    using AnalysisCriteria = Autodesk.Civil.IDDA.API.Data.AnalysisCriteria.AnalysisCriteria;
     public class NodException : System.Exception
     {
         public NodException(string message) : base(message)

@@ -1,0 +1,93 @@
+#pragma warning disable 108 // Disable "CS0108 '{derivedDto}.ToJson()' hides inherited member '{dtoBase}.ToJson()'. Use the new keyword if hiding was intended." when an extension method extends a class.
+
+namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
+{
+    using System = global::System;
+
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "11.0.1.0 (Newtonsoft.Json v13.0.0.0)")]
+    public class Autodesk_aec_water_runoffDetails_swmm_greenAmpt_1_0_0_infoObj : InfiltrationMethod_infoObj_base
+    {
+        [Newtonsoft.Json.JsonProperty("$typeid", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required(AllowEmptyStrings = true)]
+        public override string Typeid { get; } = "autodesk.aec.water:runoffDetails.swmm.greenAmpt-1.0.0";
+
+        [Newtonsoft.Json.JsonProperty("$value", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required]
+        public Autodesk_aec_water_runoffDetails_swmm_greenAmpt_1_0_0 Value { get; set; } = new Autodesk_aec_water_runoffDetails_swmm_greenAmpt_1_0_0();
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "11.0.1.0 (Newtonsoft.Json v13.0.0.0)")]
+    public class Autodesk_aec_water_runoffDetails_swmm_horton_1_0_0_infoObj : InfiltrationMethod_infoObj_base
+    {
+        [Newtonsoft.Json.JsonProperty("$typeid", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required(AllowEmptyStrings = true)]
+        public override string Typeid { get; } = "autodesk.aec.water:runoffDetails.swmm.horton-1.0.0";
+
+        [Newtonsoft.Json.JsonProperty("$value", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required]
+        public Autodesk_aec_water_runoffDetails_swmm_horton_1_0_0 Value { get; set; } = new Autodesk_aec_water_runoffDetails_swmm_horton_1_0_0();
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "11.0.1.0 (Newtonsoft.Json v13.0.0.0)")]
+    public class Autodesk_aec_water_runoffDetails_swmm_scsCn_1_0_0_infoObj : InfiltrationMethod_infoObj_base
+    {
+        [Newtonsoft.Json.JsonProperty("$typeid", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required(AllowEmptyStrings = true)]
+        public override string Typeid { get; } = "autodesk.aec.water:runoffDetails.swmm.scsCn-1.0.0";
+
+        [Newtonsoft.Json.JsonProperty("$value", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required]
+        public Autodesk_aec_water_runoffDetails_swmm_scsCn_1_0_0 Value { get; set; } = new Autodesk_aec_water_runoffDetails_swmm_scsCn_1_0_0();
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "11.0.1.0 (Newtonsoft.Json v13.0.0.0)")]
+    public class Autodesk_aec_water_runoffDetails_timeOfConcentration_1_0_0_infoObj : RunOffDetails_infoObj_base
+    {
+        [Newtonsoft.Json.JsonProperty("$typeid", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required(AllowEmptyStrings = true)]
+        public override string Typeid { get; } = "autodesk.aec.water:runoffDetails.timeOfConcentration-1.0.0";
+
+        [Newtonsoft.Json.JsonProperty("$value", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required]
+        public Autodesk_aec_water_runoffDetails_timeOfConcentration_1_0_0 Value { get; set; } = new Autodesk_aec_water_runoffDetails_timeOfConcentration_1_0_0();
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "11.0.1.0 (Newtonsoft.Json v13.0.0.0)")]
+    public class Autodesk_aec_water_velocityCalculation_colebrookWhite_1_0_0_infoObj : VelocityCalculation_infoObj_base
+    {
+        [Newtonsoft.Json.JsonProperty("$typeid", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required(AllowEmptyStrings = true)]
+        public override string Typeid { get; } = "autodesk.aec.water:velocityCalculation.colebrookWhite-1.0.0";
+
+        [Newtonsoft.Json.JsonProperty("$value", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required]
+        public Autodesk_aec_water_velocityCalculation_colebrookWhite_1_0_0 Value { get; set; } = new Autodesk_aec_water_velocityCalculation_colebrookWhite_1_0_0();
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "11.0.1.0 (Newtonsoft.Json v13.0.0.0)")]
+    public class Autodesk_aec_water_velocityCalculation_manningsRoughness_1_0_0_infoObj : VelocityCalculation_infoObj_base
+    {
+        [Newtonsoft.Json.JsonProperty("$typeid", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required(AllowEmptyStrings = true)]
+        public override string Typeid { get; } = "autodesk.aec.water:velocityCalculation.manningsRoughness-1.0.0";
+
+        [Newtonsoft.Json.JsonProperty("$value", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required]
+        public Autodesk_aec_water_velocityCalculation_manningsRoughness_1_0_0 Value { get; set; } = new Autodesk_aec_water_velocityCalculation_manningsRoughness_1_0_0();
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "11.0.1.0 (Newtonsoft.Json v13.0.0.0)")]
+    public class Autodesk_aec_property_guid_1_0_0_infoObj
+    {
+        [Newtonsoft.Json.JsonProperty("$typeid", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required(AllowEmptyStrings = true)]
+        public string Typeid { get; } = "autodesk.aec:property.guid-1.0.0";
+
+        [Newtonsoft.Json.JsonProperty("$value", Required = Newtonsoft.Json.Required.Always)]
+        [System.ComponentModel.DataAnnotations.Required(AllowEmptyStrings = true)]
+        public string Value { get; set; } = "";
+    }
+}
+
+#pragma warning restore  108
