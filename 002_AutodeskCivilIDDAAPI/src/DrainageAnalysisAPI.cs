@@ -166,7 +166,7 @@ public class DrainageAnalysisAPI : IDrainageAnalysisAPI
         try
         {
             var selection = _analysisCriteriaRepo.GetRainfallSelection().ToHashSet();
-            var rainfalls = _rainfallRepo.GetRainfallSetsOverviews();
+            var rainfalls = _rainfallRepo.GetRainfallSetsOverviews(selection);
 
             var result = rainfalls.Select(rainfallSet =>
                 new Data.AnalysisCriteria.AnalysisRainfallsSelection

@@ -23,6 +23,7 @@ public class RainfallExportFormat2025_06_13 : RainfallExportFormatBase
 
 public class RainfallExportMetadataBase
 {
+    [Newtonsoft.Json.JsonConverter(typeof(Newtonsoft.Json.Converters.VersionConverter))]
     public System.Version nodVersion { get; set; } = new();
 }
 

@@ -167,7 +167,7 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement
         {
             DatabaseUtils.WithTransactionVoid(() =>
             {
-                DatabaseUtils.SaveDataToNod(version, storageKeys.GetNodVersionKey());
+                DatabaseUtils.SaveDataToNod(version.ToString(), storageKeys.GetNodVersionKey());
             });
         }
 
@@ -178,7 +178,7 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement
         {
             DatabaseUtils.WithTransactionVoid(() =>
             {
-                DatabaseUtils.SaveDataToNod(LatestDataVersion, storageKeys.GetNodVersionKey());
+                DatabaseUtils.SaveDataToNod(LatestDataVersion.ToString(), storageKeys.GetNodVersionKey());
             });
         }
 

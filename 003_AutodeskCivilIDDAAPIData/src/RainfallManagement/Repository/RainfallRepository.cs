@@ -39,6 +39,7 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement.Repository
                 }
 
                 _rainfallStorage.CreateRainfallOverviews(newRainfallOverviews);
+                RainfallMigrationFactory.Create().SaveLatestDataVersionInNod();
 
                 // do not call create event if the events that come are empty
                 rainfallSetInputList.Select((rainfallSetInput, index) =>
@@ -129,11 +130,12 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement.Repository
                                     .ForEach(x =>
                                     {
                                         // Get Existing Overview
-                                        var newRainfallOverview = existingRainfallOverviews.ElementAt(x.index);
+                                        var newRainfallOverview = existingRainfallOverviews.First(o => o.id == x.rainfallSetInput.id);
                                         newRainfallOverview.rainfallLabel = x.rainfallSetInput.rainfallLabel;
                                         newRainfallOverview.updated = updateTime;
                                         newRainfallOverview.rainfallType = x.rainfallSetInput.rainfallType;
                                         updatedRainfallOverviews.Add(newRainfallOverview);
+                                        _rainfallStorage.UpdateRainfallOverviews([newRainfallOverview]);
 
                                         // dont call update rainfall events if the rainfall events are empty
                                         if (x.rainfallSetInput.rainfallEvents.Count != 0)
@@ -171,8 +173,8 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement.Repository
 
             rainfallIdsList.ForEach(x =>
             {
-                _rainfallStorage.DeleteRainfallEvents(rainfallOverviews.ElementAt(x.index).eventIds, x.rainfallId);
-                _rainfallStorage.DeleteRainfallEventOverviews(rainfallOverviews.ElementAt(x.index).eventIds, x.rainfallId);
+                _rainfallStorage.DeleteRainfallEvents(rainfallOverviews.First(o => o.id == x.rainfallId).eventIds, x.rainfallId);
+                _rainfallStorage.DeleteRainfallEventOverviews(rainfallOverviews.First(o => o.id == x.rainfallId).eventIds, x.rainfallId);
             });
 
             _rainfallStorage.DeleteRainfallOverviews(rainfallIds);
@@ -370,6 +372,7 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement.Repository
                 var temporalPatternsList = temporalPatterns.ToList();
 
                 _rainfallStorage.CreateTemporalPatterns(temporalPatternsList);
+                RainfallMigrationFactory.Create().SaveLatestDataVersionInNod();
             });
         }
 
