@@ -21,9 +21,13 @@ namespace C3D_BatchSave
         static void Main(string[] args)
         {
             Application.EnableVisualStyles();
+#if NET
             Application.SetHighDpiMode(HighDpiMode.SystemAware);
+#endif
             Application.SetCompatibleTextRenderingDefault(false);
+#if NET
             Application.SetDefaultFont(new Font(new FontFamily("Microsoft Sans Serif"), 8.25f, System.Drawing.FontStyle.Regular, GraphicsUnit.Point, ((byte)(0))));
+#endif
 
             bool isAdmin = args != null && args.Length == 1 && (args[0] == "/a" || args[0] == "/A");
             Application.Run(new MainForm(isAdmin));
