@@ -468,6 +468,7 @@ namespace C3D_BatchSave
                 }
             }
 
+            foreach (var slot in mWorkSlots) slot?.Dispose();
             Logger.Inst.DistributeLog(this.mScriptFileName);
         }
 

@@ -258,6 +258,7 @@ namespace C3D_BatchSave
                 if (this.mworker != null && this.mworker.Suspended)
                 {
                     this.mworker.Resume();
+                    this.enableControls(false);
                     this.button_Start.Text = "Pause";
                     return;
                 }
@@ -1264,7 +1265,7 @@ namespace C3D_BatchSave
                                 // value untouched and still counts as success.
                                 if (!subpathes.Contains(scriptPath, new MyCaseInSensitiveComparer()))
                                 {
-                                    values += ";" + scriptPath;
+                                    values = values.TrimEnd(';') + ";" + scriptPath;
                                 }
                                 else
                                 {

@@ -35,6 +35,12 @@ namespace Tests.BatchSave
             return Text(form, "label_message");
         }
 
+        private static string ProfilePath(string key, string value)
+        {
+            using (var profile = Registry.CurrentUser.OpenSubKey(Release + @"\ACAD-9000:409\Profiles\<<Unnamed Profile>>\" + key))
+                return (string)profile.GetValue(value);
+        }
+
         private string[] LogRecords() =>
             File.ReadAllLines(Path.Combine(install.SettingsFolder, "C3D_BatchSave.log")).Select(l => string.Join(" ", l.Split('\t').Skip(1).Take(2))).OrderBy(l => l).ToArray();
 
@@ -88,12 +94,32 @@ namespace Tests.BatchSave
             Assert.Equal(4, File.ReadAllLines(Path.Combine(folder, "C3D_BatchSave_save.log")).Length);
             Assert.Empty(Directory.GetFiles(folder, "*.bak", SearchOption.AllDirectories));
             Assert.Equal("AC1032 drawing old/x.dwg", File.ReadAllText(Path.Combine(folder, "old", "x.dwg")));
-            using (var profile = Registry.CurrentUser.OpenSubKey(Release + @"\ACAD-9000:409\Profiles\<<Unnamed Profile>>"))
-            {
-                Assert.Equal(install.ScriptFolder + ";", profile.OpenSubKey("General").GetValue("ACAD"));
-                Assert.Equal(install.ScriptFolder + ";", profile.OpenSubKey("Variables").GetValue("TRUSTEDPATHS"));
-            }
+            Assert.Contains(install.ScriptFolder, ProfilePath("General", "ACAD").Split(';'));
+            Assert.Contains(install.ScriptFolder, ProfilePath("Variables", "TRUSTEDPATHS").Split(';'));
             Click(form, "button_Log");
+            Ui(() => form.Close());
+        }
+
+        [Fact]
+        public void ReadOnlyDrawingIsSavedAndStaysReadOnlyWhenNotSkipped()
+        {
+            string folder = install.Folder("readonly", "r.dwg");
+            File.SetAttributes(Path.Combine(folder, "r.dwg"), FileAttributes.ReadOnly);
+            install.Settings(("Include", folder), ("SkipReadonlyCheck", "False"));
+            var form = Open();
+            Assert.Equal("Complete.\n Saved: 1 ", RunBatch(form));
+            Assert.Equal(FileAttributes.ReadOnly, File.GetAttributes(Path.Combine(folder, "r.dwg")));
+            Ui(() => form.Close());
+        }
+
+        [Fact]
+        public void DrawingsChangedBeforeTheSkipDateAreSkipped()
+        {
+            string folder = install.Folder("dated", "a.dwg");
+            install.Settings(("Include", folder), ("SkipBeforeCheck", "True"), ("SkipBefore", DateTime.Today.AddDays(1).Ticks.ToString()));
+            var form = Open();
+            Assert.Equal("Complete.\n Skipped: 1 ", RunBatch(form));
+            Assert.Equal(new[] { "skipped (file date check) " + folder + "/a.dwg" }, LogRecords());
             Ui(() => form.Close());
         }
 
@@ -123,9 +149,13 @@ namespace Tests.BatchSave
             Click(form, "button_Start");
             WaitFor(() => Find<Label>(form, "label_message").Text.StartsWith("Paused."), "the pause");
             Assert.Equal("Start", Text(form, "button_Start"));
-            Assert.NotEqual(4, Directory.GetFiles(folder).Count(f => File.GetLastWriteTime(f) > File.GetCreationTime(f)));
+            Assert.Contains("Not processed:", Text(form, "label_message"));
 
-            Assert.Equal("Complete.\n Saved: 4 ", RunBatch(form));
+            Click(form, "button_Start");
+            Assert.Equal("Pause", Text(form, "button_Start"));
+            Assert.False(Ui(() => Find<Button>(form, "button_Add").Enabled));
+            WaitFor(() => Find<Label>(form, "label_message").Text.StartsWith("Complete."), "the batch to complete");
+            Assert.Equal("Complete.\n Saved: 4 ", Text(form, "label_message"));
             Ui(() => form.Close());
         }
 
@@ -189,9 +219,13 @@ namespace Tests.BatchSave
             string scripts = install.Folder("scripts", "x.scr=_.QSAVE", "y.scr=_.QSAVE", "notes.txt=not a script");
             install.Settings();
             var form = Open();
+            Click(form, "button_Start");
             PickFolder(form, "button_ScriptAddFolder", scripts);
             Assert.Equal(scripts, Text(form, "textBox_ScriptFolder"));
             Assert.Equal(new[] { "x.scr", "y.scr" }, Items(form, "comboBox_Script").OrderBy(s => s));
+            Click(form, "button_Start");
+            Assert.Equal("Please add a folder of drawings.", Text(form, "label_message"));
+            Assert.EndsWith(install.ScriptFolder + ";" + scripts + ";", ProfilePath("Variables", "TRUSTEDPATHS"));
 
             Ui(() => Find<ComboBox>(form, "comboBox_Script").SelectedItem = "y.scr");
             File.WriteAllText(Path.Combine(scripts, "w.scr"), "_.QSAVE");
