@@ -8,17 +8,16 @@ namespace Autodesk.DesktopConnector.API
     public static class DesktopConnectorService
     {
         /// <summary>
-        /// The local folders the connector keeps in sync. None is set up on this machine, so the
-        /// list stays empty unless a caller adds one.
+        /// The local folders the connector keeps in sync; none is set up on this machine.
         /// </summary>
-        public static List<string> WorkspaceFolders { get; } = new List<string>();
+        private static readonly List<string> workspaceFolders = new List<string>();
 
         /// <summary>
         /// One answer per file, in order: true when the file lies under a workspace folder.
         /// </summary>
         public static List<bool> AreFilesInWorkspace(List<string> files)
         {
-            return files.Select(file => WorkspaceFolders.Any(folder =>
+            return files.Select(file => workspaceFolders.Any(folder =>
                 Path.GetFullPath(file).StartsWith(Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))).ToList();
         }
     }
