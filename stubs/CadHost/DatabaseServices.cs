@@ -56,12 +56,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public override string ToString() => "(" + handle + ")";
     }
 
-    // The plug-in calls IsValid both as the property and as a method.
-    public static class ObjectIdExtensions
-    {
-        public static bool IsValid(this ObjectId id) => id.IsValid;
-    }
-
     public class ObjectIdCollection : Collection<ObjectId>
     {
         public ObjectIdCollection() { }

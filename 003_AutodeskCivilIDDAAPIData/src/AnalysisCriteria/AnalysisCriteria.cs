@@ -1,12 +1,19 @@
 /*
  * The analysis criteria as older versions kept them in the drawing (key BELRETEC_IDDA_Analysis_Criteria):
  * the rainfalls with their storm details. They are read to migrate that data, so the member names are
- * those of the stored JSON.
+ * those of the stored JSON. The other members are the settings that the analysis payload's criteria take.
  */
 namespace Autodesk.Civil.IDDA.API.Data.AnalysisCriteria;
 
 public class AnalysisCriteria
 {
+    public string guid { get; set; } = Guid.NewGuid().ToString();
+    public double junctionFloodRiskMargin { get; set; }
+    public bool prefillManholeSumps { get; set; }
+    public string timeStepMode { get; set; } = "Default";
+    public double urbanCreep { get; set; }
+    public string urbanCreepOption { get; set; } = "None";
+    public int outputInterval { get; set; }
     public List<BaseRainfall> rainfalls { get; set; } = [];
 }
 

@@ -76,18 +76,6 @@ namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
         [System.ComponentModel.DataAnnotations.Required]
         public Autodesk_aec_water_velocityCalculation_manningsRoughness_1_0_0 Value { get; set; } = new Autodesk_aec_water_velocityCalculation_manningsRoughness_1_0_0();
     }
-
-    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "11.0.1.0 (Newtonsoft.Json v13.0.0.0)")]
-    public class Autodesk_aec_property_guid_1_0_0_infoObj
-    {
-        [Newtonsoft.Json.JsonProperty("$typeid", Required = Newtonsoft.Json.Required.Always)]
-        [System.ComponentModel.DataAnnotations.Required(AllowEmptyStrings = true)]
-        public string Typeid { get; } = "autodesk.aec:property.guid-1.0.0";
-
-        [Newtonsoft.Json.JsonProperty("$value", Required = Newtonsoft.Json.Required.Always)]
-        [System.ComponentModel.DataAnnotations.Required(AllowEmptyStrings = true)]
-        public string Value { get; set; } = "";
-    }
 }
 
 #pragma warning restore  108

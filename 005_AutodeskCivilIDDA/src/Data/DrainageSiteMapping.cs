@@ -527,9 +527,9 @@ namespace Autodesk.Civil.IDDA.Data
                 {
                     var manhole_schema = new Autodesk_aec_water_component_manhole_1_0_0();
                     convertConnectedNode(structure, manhole_schema);
-                    if(manhole.coverType.ToLower() == Enum.GetName<Autodesk_aec_water_component_manhole_1_0_0CoverType>(Autodesk_aec_water_component_manhole_1_0_0CoverType.Cover).ToLower()) manhole_schema.CoverType = Autodesk_aec_water_component_manhole_1_0_0CoverType.Cover;
-                    else if(manhole.coverType.ToLower() == Enum.GetName<Autodesk_aec_water_component_manhole_1_0_0CoverType>(Autodesk_aec_water_component_manhole_1_0_0CoverType.Grate).ToLower()) manhole_schema.CoverType = Autodesk_aec_water_component_manhole_1_0_0CoverType.Grate;
-                    else if(manhole.coverType.ToLower() == Enum.GetName<Autodesk_aec_water_component_manhole_1_0_0CoverType>(Autodesk_aec_water_component_manhole_1_0_0CoverType.Sealed).ToLower()) manhole_schema.CoverType = Autodesk_aec_water_component_manhole_1_0_0CoverType.Sealed;
+                    if(manhole.coverType.ToLower() == Enum.GetName(typeof(Autodesk_aec_water_component_manhole_1_0_0CoverType), Autodesk_aec_water_component_manhole_1_0_0CoverType.Cover).ToLower()) manhole_schema.CoverType = Autodesk_aec_water_component_manhole_1_0_0CoverType.Cover;
+                    else if(manhole.coverType.ToLower() == Enum.GetName(typeof(Autodesk_aec_water_component_manhole_1_0_0CoverType), Autodesk_aec_water_component_manhole_1_0_0CoverType.Grate).ToLower()) manhole_schema.CoverType = Autodesk_aec_water_component_manhole_1_0_0CoverType.Grate;
+                    else if(manhole.coverType.ToLower() == Enum.GetName(typeof(Autodesk_aec_water_component_manhole_1_0_0CoverType), Autodesk_aec_water_component_manhole_1_0_0CoverType.Sealed).ToLower()) manhole_schema.CoverType = Autodesk_aec_water_component_manhole_1_0_0CoverType.Sealed;
                     manhole_schema.ChamberDepth = manhole.chamberDepth;
                     manhole_schema.CoverLevel = manhole.coverLevel;
                     manhole_schema.InvertLevel = manhole.invertLevel;

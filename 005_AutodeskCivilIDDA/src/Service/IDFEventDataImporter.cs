@@ -22,6 +22,7 @@ using IDFFileFormats = Autodesk.Civil.IDDA.API.Data.AnalysisCriteria.IDFRainfall
 
 namespace Autodesk.Civil.IDDA.Service
 {
+    using Resources = global::Autodesk.Civil.IDDA.Data.Resources.Resources;
     /// <summary>
     /// Exception thrown when an OLEDB connection not available.
     /// </summary>

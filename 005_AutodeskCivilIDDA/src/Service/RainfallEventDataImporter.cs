@@ -11,6 +11,7 @@ using Autodesk.Civil.IDDA.API.Data.AnalysisCriteria;
 
 namespace Autodesk.Civil.IDDA.Service
 {
+    using Resources = global::Autodesk.Civil.IDDA.Data.Resources.Resources;
     public static class RainfallEventDataImporter
     {
         static readonly int MinRowsCount = 2; // 2 to not allow an empty file with just a header

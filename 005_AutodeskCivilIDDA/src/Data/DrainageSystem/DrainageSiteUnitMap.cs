@@ -2,10 +2,11 @@ namespace Autodesk.Civil.IDDA.Data.DrainageSystem
 {
     using Autodesk.Civil.IDDA.Data.Utils;
     using System.Collections.Frozen;
+    using UnitConversionMatrices = Autodesk.Civil.IDDA.Data.Utils.UnitConversionMatrices;
 
     public static class DrainageSiteUnitMap
     {
-        public static double ConvertToTargetUnit(double value, UnitMapWithPrecision unitMap)
+        public static double ConvertToTargetUnit(this double value, UnitMapWithPrecision unitMap)
         {
             if (unitMap == null)
             {
@@ -51,7 +52,7 @@ namespace Autodesk.Civil.IDDA.Data.DrainageSystem
             return value;
         }
 
-        public static string GetUnitSymbol(UnitMapWithPrecision unitMap)
+        public static string GetUnitSymbol(this UnitMapWithPrecision unitMap)
         {
             if (unitMap == null)
             {

@@ -49,9 +49,9 @@ namespace Autodesk.Civil.IDDA.Data.Utils
       result.inflows = datas;
       result.state = hasStatic switch
       {
-        true when hasStandard => RunoffStateEnum.Mixed,
-        true => RunoffStateEnum.All,
-        false => RunoffStateEnum.None
+        true when hasStandard => RunoffStateEnum.MixedCatchments,
+        true => RunoffStateEnum.StaticCatchments,
+        false => RunoffStateEnum.DynamicCatchments
       };
 
       return result;

@@ -26,7 +26,7 @@ public static class UnitConversion
     /// </summary>
     /// <param name="value">The value to convert, expressed in feet.</param>
     /// <returns>The equivalent value in meters. Returns the input value unchanged when no unit conversion is required.</returns>
-    public static double ConvertValueToMetres(double value)
+    public static double ConvertValueToMetres(this double value)
     {
         double conversionFactor = 1;
         if (GetDrawingUnit() == DrawingUnitType.Feet)

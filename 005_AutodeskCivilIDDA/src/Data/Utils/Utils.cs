@@ -1,4 +1,5 @@
 using System;
+using Microsoft.Win32;
 using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
 using Autodesk.Civil.IDDA.API.Data.Utils;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -15,8 +16,8 @@ public static class Utils
     /// <param name="storageKeys">The <see cref="StorageKeys"/> object containing the NOD version key.</param>
     public static void SaveLatestDataVersionInNod(Version version, StorageKeys storageKeys)
     {
-        DatabaseUtils.WithTransactionVoid(() =>
-            DatabaseUtils.SaveDataToNod(version, storageKeys.GetNodVersionKey())
+        API.Data.Utils.DatabaseUtils.WithTransactionVoid(() =>
+            API.Data.Utils.DatabaseUtils.SaveDataToNod(version.ToString(), storageKeys.GetNodVersionKey())
         );
     }
 
@@ -52,7 +53,7 @@ public static class Utils
         return null;
     }
 
-    public static bool IsValid(ObjectId oid)
+    public static bool IsValid(this ObjectId oid)
     {
         return oid != ObjectId.Null && !oid.IsErased && oid.IsValid;
     }

@@ -8,6 +8,7 @@ using Autodesk.Civil.DatabaseServices;
 
 namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
 {
+    using Utils = Autodesk.Civil.IDDA.Data.Utils;
     public abstract class CommonStructure : BaseNode
     {
         public CommonStructure(ObjectId oidObject) : base(oidObject)

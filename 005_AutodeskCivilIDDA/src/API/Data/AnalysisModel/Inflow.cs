@@ -7,6 +7,7 @@ using System.IO;
 
 namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
 {
+    using Utils = Autodesk.Civil.IDDA.Data.Utils.Utils;
     public class Inflow : BaseModel
     {
         public Point3D coordinate { get; set; } = new Point3D();

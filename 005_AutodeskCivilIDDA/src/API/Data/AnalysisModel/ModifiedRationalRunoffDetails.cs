@@ -1,6 +1,6 @@
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil.DatabaseServices;
-using Autodesk.Civil.IDDA.Data.AnalysisModel;
+using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
 using Autodesk.Civil.IDDA.Data.Utils;
 using System.IO;
 

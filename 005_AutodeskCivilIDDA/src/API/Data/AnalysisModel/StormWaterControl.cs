@@ -142,7 +142,7 @@ namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
         return connectedElements;
       }
 
-      foreach (CivilAttribute attr in DatabaseUtils.GetAttribute(element, StormWaterControl.kAttrIdSWCConnectedParts)!)
+      foreach (CivilAttribute attr in (System.Collections.IEnumerable)DatabaseUtils.GetAttribute(element, StormWaterControl.kAttrIdSWCConnectedParts)!)
       {
         connectedElements.Add((ObjectId)attr.Value!);
       }

@@ -2,7 +2,8 @@ using ClosedXML.Excel;
 
 using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
 using Autodesk.Civil.IDDA.API.Data.RainfallManagement;
-using Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
+using Autodesk.Civil.IDDA.Data.DrainageSystem;
+using static Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
 using Autodesk.Civil.IDDA.Data.Resources;
 using Autodesk.Civil.IDDA.Data.Result.Exporters.Formatters;
 using Autodesk.Civil.IDDA.Data.Utils;
@@ -10,6 +11,7 @@ using Autodesk.Civil.IDDA.Data.Utils;
 using System.Collections.Frozen;
 
 namespace Autodesk.Civil.IDDA.Data.Result.Exporters;
+using Resources = global::Autodesk.Civil.IDDA.Data.Resources.Resources;
 
 public static class AnalysisCriteriaExport
 {

@@ -134,7 +134,7 @@ namespace Autodesk.Civil.IDDA.Data.Result.Exporters
             chart.Append(new DisplayBlanksAs { Val = new EnumValue<DisplayBlanksAsValues>(DisplayBlanksAsValues.Zero) });
             chart.Append(new ShowDataLabelsOverMaximum() { Val = new BooleanValue(true) });
 
-            var _chartPositioning = new ChartPositioningBuilder
+            new ChartPositioningBuilder
             {
                 _graphicFrameName = graphicFrameName
             }

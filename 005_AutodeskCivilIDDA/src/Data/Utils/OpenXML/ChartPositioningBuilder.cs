@@ -123,7 +123,7 @@ namespace Autodesk.Civil.IDDA.Data.Utils.OpenXML
                     new DocumentFormat.OpenXml.Drawing.Extents() { Cx = 0, Cy = 0 }));
 
             frame.Append(
-                new Graphic(
+                new DocumentFormat.OpenXml.Drawing.Graphic(
                     new DocumentFormat.OpenXml.Drawing.GraphicData(
                         new DocumentFormat.OpenXml.Drawing.Charts.ChartReference()
                         { Id = drawingsPart.GetIdOfPart(chartPart) })

@@ -239,7 +239,7 @@ public class InflowExporter
       return new List<object>
       {
             i.Value.Name,
-            _ds.GetNodeNameByGuid(i.Value.DestinationReference.ObjectId.Id) ?? string.Empty,
+            APSDrainageSystemReader.GetNodeNameByGuid(_ds, i.Value.DestinationReference.ObjectId.Id) ?? string.Empty,
             DrainageSiteUnitMap.ConvertToTargetUnit(i.Value.Area, _dimensionsMap["area"]),
             timeOfConcentrationDetails.Value.SummerRunoffCoefficient,
             tocMethodList[inflow.Id],
@@ -289,7 +289,7 @@ public class InflowExporter
       return new List<object>
       {
             i.Value.Name,
-            _ds.GetNodeNameByGuid(i.Value.DestinationReference.ObjectId.Id) ?? string.Empty,
+            APSDrainageSystemReader.GetNodeNameByGuid(_ds, i.Value.DestinationReference.ObjectId.Id) ?? string.Empty,
             DrainageSiteUnitMap.ConvertToTargetUnit(i.Value.Area, _dimensionsMap["area"]),
             scsDetails.Value.PreviousCurveNumber,
             tocMethodList[inflow.Id],
@@ -338,7 +338,7 @@ public class InflowExporter
       return new List<object>
       {
             i.Value.Name,
-            _ds.GetNodeNameByGuid(i.Value.DestinationReference.ObjectId.Id) ?? string.Empty,
+            APSDrainageSystemReader.GetNodeNameByGuid(_ds, i.Value.DestinationReference.ObjectId.Id) ?? string.Empty,
             DrainageSiteUnitMap.ConvertToTargetUnit(i.Value.Area, _dimensionsMap["area"]),
             sbuhDetails.Value.PreviousCurveNumber,
             tocMethodList[inflow.Id],
@@ -442,7 +442,7 @@ public class InflowExporter
       return new List<object>
           {
               i.Value.Name,
-              _ds.GetNodeNameByGuid(i.Value.DestinationReference.ObjectId.Id) ?? string.Empty,
+              APSDrainageSystemReader.GetNodeNameByGuid(_ds, i.Value.DestinationReference.ObjectId.Id) ?? string.Empty,
               DrainageSiteUnitMap.ConvertToTargetUnit(i.Value.Area, _dimensionsMap["area"]),
               rationalDetails.Value.RunoffCoefficient,
               DrainageSiteUnitMap.ConvertToTargetUnit(rationalDetails.Value.TimeOfConcentration, _dimensionsMap["rationalTimeOfConcentration"]),
@@ -486,7 +486,7 @@ public class InflowExporter
       return new List<object>
       {
             i.Value.Name,
-            _ds.GetNodeNameByGuid(i.Value.DestinationReference.ObjectId.Id) ?? string.Empty,
+            APSDrainageSystemReader.GetNodeNameByGuid(_ds, i.Value.DestinationReference.ObjectId.Id) ?? string.Empty,
             DrainageSiteUnitMap.ConvertToTargetUnit(i.Value.Area, _dimensionsMap["area"]),
             modifiedRationalDetails.Value.RunoffCoefficient,
             DrainageSiteUnitMap.ConvertToTargetUnit(modifiedRationalDetails.Value.TimeOfConcentration,_dimensionsMap["rationalTimeOfConcentration"]),
@@ -518,7 +518,7 @@ public class InflowExporter
     return
     [
         inflow.Name,
-        ds.GetNodeNameByGuid(inflow.DestinationReference.ObjectId.Id),
+        APSDrainageSystemReader.GetNodeNameByGuid(ds, inflow.DestinationReference.ObjectId.Id),
         DrainageSiteUnitMap.ConvertToTargetUnit(inflow.Area, _dimensionsMap["area"]),
         swmm.ImperviousPercentage,
         DrainageSiteUnitMap.ConvertToTargetUnit(swmm.AverageSlope, _dimensionsMap["averageSlope"]),

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
 using Autodesk.Civil.IDDA.Data.DrainageSystem;
-using Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
+using static Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
 using Autodesk.Civil.IDDA.Data.Resources;
 using Autodesk.Civil.IDDA.Data.Result.Exporters.Formatters;
 using Autodesk.Civil.IDDA.Data.Utils;
@@ -18,6 +18,7 @@ using Structure = Autodesk.Civil.DatabaseServices.Structure;
 using InletLocationType = Autodesk.Civil.DatabaseServices.InletLocationType;
 
 namespace Autodesk.Civil.IDDA.Data.Result.Exporters.ObjectExporters;
+using Resources = global::Autodesk.Civil.IDDA.Data.Resources.Resources;
 
 public static class StructureExporter
 {
@@ -154,26 +155,26 @@ public static class StructureExporter
             var objectId = DrainageSystemReader.getObjectFromGuid(structureId);
             var structure = Tx.GetObject(objectId, OpenMode.ForRead) as Structure;
 
-            var rimElevation = structure?.RimElevation is not null
+            object rimElevation = structure?.RimElevation is not null
                 ? DrainageSiteUnitMap.ConvertToTargetUnit(UnitConversion.ConvertValueToMetres(structure.RimElevation), dimensionsMap["coverLevel"])
                 : string.Empty;
-            var sumpElevation = structure?.SumpElevation is not null
+            object sumpElevation = structure?.SumpElevation is not null
                 ? DrainageSiteUnitMap.ConvertToTargetUnit(UnitConversion.ConvertValueToMetres(structure.SumpElevation), dimensionsMap["invertLevel"])
                 : string.Empty;
-            var sumpDepth = structure?.SumpDepth is not null
+            object sumpDepth = structure?.SumpDepth is not null
                 ? DrainageSiteUnitMap.ConvertToTargetUnit(UnitConversion.ConvertValueToMetres(structure.SumpDepth), dimensionsMap["sumpDepth"])
                 : string.Empty;
-            var innerDiameter = structure?.BoundingShape != BoundingShapeType.Rectangular && structure?.InnerDiameterOrWidth is not null
+            object innerDiameter = structure?.BoundingShape != BoundingShapeType.Rectangular && structure?.InnerDiameterOrWidth is not null
                 ? DrainageSiteUnitMap.ConvertToTargetUnit(UnitConversion.ConvertValueToMetres(structure.InnerDiameterOrWidth),
                     dimensionsMap["innerDiameterLength"])
                 : string.Empty;
-            var innerLength = structure?.BoundingShape == BoundingShapeType.Rectangular && structure?.InnerLength is not null
+            object innerLength = structure?.BoundingShape == BoundingShapeType.Rectangular && structure?.InnerLength is not null
                 ? DrainageSiteUnitMap.ConvertToTargetUnit(UnitConversion.ConvertValueToMetres(structure.InnerLength), dimensionsMap["innerDiameterLength"])
                 : string.Empty;
-            var innerWidth = structure?.BoundingShape == BoundingShapeType.Rectangular && structure?.InnerDiameterOrWidth is not null
+            object innerWidth = structure?.BoundingShape == BoundingShapeType.Rectangular && structure?.InnerDiameterOrWidth is not null
                 ? DrainageSiteUnitMap.ConvertToTargetUnit(UnitConversion.ConvertValueToMetres(structure.InnerDiameterOrWidth), dimensionsMap["innerWidth"])
                 : string.Empty;
-            var chamberDepth = structure?.PartType == PartType.InletOutlet || structure?.PartType == PartType.Null || structure?.RimToSumpHeight is null
+            object chamberDepth = structure?.PartType == PartType.InletOutlet || structure?.PartType == PartType.Null || structure?.RimToSumpHeight is null
                 ? string.Empty
                 : DrainageSiteUnitMap.ConvertToTargetUnit(UnitConversion.ConvertValueToMetres(structure.RimToSumpHeight), dimensionsMap["chamberDepth"]);
 
@@ -185,13 +186,13 @@ public static class StructureExporter
     private static List<object> GetStructureData(Autodesk_aec_water_component_manhole_1_0_0 structure, StructureExportRawData rawData,
         FrozenDictionary<string, UnitMapWithPrecision> dimensionsMap)
     {
-        var innerDiameter = structure.InnerWidth is null
+        object innerDiameter = structure.InnerWidth is null
             ? DrainageSiteUnitMap.ConvertToTargetUnit(structure.InnerDiameterLength, dimensionsMap["innerDiameterLength"])
             : string.Empty;
-        var innerWidth = structure.InnerWidth is null
+        object innerWidth = structure.InnerWidth is null
             ? string.Empty
             : DrainageSiteUnitMap.ConvertToTargetUnit(structure.InnerWidth.Value, dimensionsMap["innerWidth"]);
-        var innerLength = structure.InnerWidth is not null
+        object innerLength = structure.InnerWidth is not null
             ? DrainageSiteUnitMap.ConvertToTargetUnit(structure.InnerDiameterLength, dimensionsMap["innerDiameterLength"])
             : string.Empty;
 

@@ -1,7 +1,8 @@
 #region Namespaces
 
 using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
-using Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
+using Autodesk.Civil.IDDA.Data.DrainageSystem;
+using static Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
 using Autodesk.Civil.IDDA.Data.Result.Exporters.Formatters;
 using Autodesk.Civil.IDDA.Data.Resources;
 using ClosedXML.Excel;

@@ -4,7 +4,8 @@ using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
 using Autodesk.Civil.Settings;
 using ClosedXML.Excel;
 using System.Collections.Frozen;
-using Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
+using Autodesk.Civil.IDDA.Data.DrainageSystem;
+using static Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
 using Autodesk.Civil.IDDA.Data.Result.Exporters.Formatters;
 using Autodesk.Civil.IDDA.Data.Utils;
 

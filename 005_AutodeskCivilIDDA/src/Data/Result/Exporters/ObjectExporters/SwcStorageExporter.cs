@@ -1,5 +1,5 @@
 using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
-using Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
+using static Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
 using Autodesk.Civil.IDDA.Data.Result.Exporters.Formatters;
 
 using ClosedXML.Excel;
