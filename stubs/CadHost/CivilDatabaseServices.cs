@@ -6,7 +6,9 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public enum FlowDirectionType { Unknown, In, Both, LeftToRight, None, Mixed, Backward }
+    // The plug-in names the flow directions three ways (network walk, structure inlets/outlets, pipe ends): the names that
+    // its parts treat alike stand for one value.
+    public enum FlowDirectionType { Unknown, In, Both, Backward, LeftToRight = Unknown, None = In, Mixed = Both }
     public enum SweptShapeType { Circular, Box, Arch, Elliptical, HorizontalEllipse, Egg }
     public enum PipeSubEntityType { Straight, Curved }
 

@@ -50,6 +50,7 @@ namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
                     PropertyNames.structurePropertyNames["innerWidth"],
                     ((double) PropertyNames.GetPropValue(structure,
                         PropertyNames.structurePropertyNames["innerWidth"].c3dPropertyName)).ConvertValueToMetres());
+            if (innerWidth != null) (innerDiameterLength, innerWidth) = (innerWidth.Value, innerDiameterLength);
             
             PropertyNames.SetPropertyFromValue(this, PropertyNames.structurePropertyNames["chamberDepth"], ((double) PropertyNames.GetPropValue(structure, PropertyNames.structurePropertyNames["chamberDepth"].c3dPropertyName)).ConvertValueToMetres());
         }
