@@ -592,7 +592,7 @@ public static class Program
 
     private static JObject Reference(string id) => new() { ["objectId"] = new JObject { ["id"] = id } };
 
-    /// <summary>The elements of one category of a drainage system, each with its "water." component's value.</summary>
+    /// <summary>The elements of one category of a drainage system, each with its "water." component's value (the component itself where it holds no "$value", as the analysis criteria).</summary>
     private static IEnumerable<Element> Elements(JToken system, string category) =>
         ((system[category] as JObject)?.Properties() ?? []).Select(element =>
         {
@@ -603,7 +603,7 @@ public static class Program
     private static (string Name, JToken Value) Component(JToken element)
     {
         var component = (element as JObject)?.Properties().FirstOrDefault(p => p.Name.StartsWith("water."));
-        return (component?.Name ?? "", component?.Value["$value"]);
+        return (component?.Name ?? "", component?.Value["$value"] ?? component?.Value);
     }
 
     /// <summary>The <c>userid</c> claim of a bearer token's payload; the signature is not checked.</summary>
