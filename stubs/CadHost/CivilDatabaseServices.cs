@@ -12,10 +12,12 @@ namespace Autodesk.Civil.DatabaseServices
     public enum SweptShapeType { Circular, Box, Arch, Elliptical, HorizontalEllipse, Egg }
     public enum PipeSubEntityType { Straight, Curved }
 
+    // As with the flow directions, the plug-in names each inlet type in three ways (HEC-22 inlet, its data, the export).
     public enum PipeNetworkStructureType
     {
-        StormManhole, Outfall, Culvert, CurbInlet, CurbInletOnGrade, GratedInlet, GradeInlet, CombinationInlet, SlotInlet,
-        JunctionInletGrate, JunctionInletCurb, JunctionInletCombination
+        StormManhole, Outfall, Culvert, GratedInlet, CurbInlet, CurbInletOnGrade,
+        GradeInlet = GratedInlet, SlotInlet = CurbInlet, CombinationInlet = CurbInletOnGrade,
+        JunctionInletGrate = GratedInlet, JunctionInletCurb = CurbInlet, JunctionInletCombination = CurbInletOnGrade
     }
 
     public enum PartType { Null, Junction, InletOutlet, Barrel }

@@ -1,4 +1,5 @@
 using Autodesk.Civil.IDDA.API;
+using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -26,6 +27,10 @@ public class PayloadTests : Network
         var manhole = Element(payload, "structures", "100");
         Assert.Equal((2.0, 1.0, 2.0), ((double)manhole["innerDiameterLength"], (double)manhole["innerWidth"], (double)manhole["chamberDepth"]));
         Assert.Equal(["500"], manhole["inletDetails"].Select(i => (string)i["connectedItemsReference"][0]["objectId"]["id"]));
+        var inlet = Element(payload, "structures", "101")["hec22"];
+        Assert.Equal(("Grate", "P30", 100.0, 0.6, "501"), (((Autodesk_aec_water_inlet_hec22_1_0_0InletType)(int)inlet["inletType"]).ToString(),
+            ((Autodesk_aec_water_inlet_hec22_1_0_0GrateType)(int)inlet["grateType"]).ToString(), (double)inlet["longSlope"], (double)inlet["grateWidth"],
+            (string)inlet["connectedItemsReference"][0]["objectId"]["id"]));
         Assert.Equal("autodesk.aec.water:outfall.freeDischarge-1.0.0", (string)system["structures"]["103"]["water.structure"]["$value"]["outfallDetail"]["$typeid"]);
 
         var pond = Element(payload, "stormWaterControls", "300");

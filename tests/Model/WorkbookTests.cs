@@ -64,7 +64,8 @@ public class WorkbookTests : Network
         Assert.Equal(["Analysis Criteria", "Rational Method Runoff", "Input Connections", "Input Structures", "Input Inlets", "Input Storm Water Controls",
             "SWC Outlets", "SWC Storage", "Network", "Connections"], workbook.Worksheets.Select(s => s.Name));
         Assert.Equal(["Rainfall Type|IDF", "Rainfall Set|IDF I", "Return Period|10", "Duration|60|min"], new[] { 1, 2, 3, 4 }.Select(r => Row(workbook.Worksheet("Analysis Criteria"), r)));
-        Assert.Equal("CA-1|MH-1|5000|0.6|15|1.5", Row(workbook.Worksheet("Rational Method Runoff"), 2));
+        Assert.Equal("CA-1|MH-1|5000|0.6|15|1.5", Row(workbook.Worksheet("Rational Method Runoff"), 3));
+        Assert.Equal("MH-2|Grate Inlet|On Grade|Default|2|5|600|1|0|0|P-30|50|600|900", Row(workbook.Worksheet("Input Inlets"), 2));
         Assert.Equal("P-1|Pipe|MH-1|MH-2|50|Circular|300|8|7.5|0.013|0.5|1|0", Row(workbook.Worksheet("Input Connections"), 5));
         Assert.Equal("MH-1|Undefined|Manhole|10|0|0|8|0.5|Box|2000|1000|2", Row(workbook.Worksheet("Input Structures"), 5));
         Assert.Equal("Pond-1|Out-1|P-3|Orifice|150|6.5|0.6", Row(workbook.Worksheet("SWC Outlets"), 2));
