@@ -6,14 +6,18 @@ using Newtonsoft.Json;
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public enum FlowDirectionType { Unknown, In, Both, LeftToRight, None, Mixed, Backward }
+    // The plug-in names the flow directions three ways (network walk, structure inlets/outlets, pipe ends): the names that
+    // its parts treat alike stand for one value.
+    public enum FlowDirectionType { Unknown, In, Both, Backward, LeftToRight = Unknown, None = In, Mixed = Both }
     public enum SweptShapeType { Circular, Box, Arch, Elliptical, HorizontalEllipse, Egg }
     public enum PipeSubEntityType { Straight, Curved }
 
+    // As with the flow directions, the plug-in names each inlet type in three ways (HEC-22 inlet, its data, the export).
     public enum PipeNetworkStructureType
     {
-        StormManhole, Outfall, Culvert, CurbInlet, CurbInletOnGrade, GratedInlet, GradeInlet, CombinationInlet, SlotInlet,
-        JunctionInletGrate, JunctionInletCurb, JunctionInletCombination
+        StormManhole, Outfall, Culvert, GratedInlet, CurbInlet, CurbInletOnGrade,
+        GradeInlet = GratedInlet, SlotInlet = CurbInlet, CombinationInlet = CurbInletOnGrade,
+        JunctionInletGrate = GratedInlet, JunctionInletCurb = CurbInlet, JunctionInletCombination = CurbInletOnGrade
     }
 
     public enum PartType { Null, Junction, InletOutlet, Barrel }
