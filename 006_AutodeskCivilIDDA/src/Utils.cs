@@ -13,7 +13,7 @@ using Autodesk.AutoCAD.Windows.Data;
 using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
 using Autodesk.Civil.IDDA.Client;
 using Autodesk.Civil.IDDA.Data;
-using Autodesk.Civil.IDDA.Data.Result.AnalysisStatus;
+using static Autodesk.Civil.IDDA.Data.Result.AnalysisStatus;
 using Autodesk.Civil.IDDA.Data.Utils;
 using Autodesk.Civil.IDDA.Resources;
 using Autodesk.Civil.IDDA.Service;
@@ -211,7 +211,7 @@ public static class Utils
         MessageBox.Show(msg, caption, MessageBoxButton.OK, image);
     }
 
-    public static string ReturnIPCResponse(IPCCode code, object? retValue)
+    public static string ReturnIPCResponse(IPCCode code, object? retValue = null)
     {
         var retObj = new Dictionary<string, object?>
         {
@@ -221,7 +221,7 @@ public static class Utils
         return Newtonsoft.Json.JsonConvert.SerializeObject(retObj);
     }
 
-    public static string ReturnIPCError(IPCCode code, string retErrorString)
+    public static string ReturnIPCError(IPCCode code, string retErrorString = null)
     {
         var retObj = new Dictionary<string, object?>
         {
@@ -279,7 +279,7 @@ public static class Utils
         return folderPath;
     }
 
-    public static string GetFileWithExtension(string filePath, string extension)
+    public static string GetFileWithExtension(this string filePath, string extension)
     {
         if (!extension.StartsWith(".")) extension = "." + extension;
 
@@ -335,7 +335,7 @@ public static class Utils
         Application.InvokeHelp(link);
     }
 
-    public static bool HasDevError(ValidationStatus validationStatus)
+    public static bool HasDevError(this ValidationStatus validationStatus)
     {
         bool ShouldShowMessageBox = false;
         if (validationStatus == null) return false;
@@ -386,7 +386,7 @@ public static class Utils
             .Select(conn => new InvalidChannel
             {
                 id = conn.Id,
-                name = conn.WaterConnection.Value.Name
+                name = ((Autodesk_aec_water_component_hydraulicConnection_1_0_0_infoObj)conn.WaterConnection).Value.Name
             })
             .ToList();
     }

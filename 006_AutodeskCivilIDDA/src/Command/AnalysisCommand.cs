@@ -33,6 +33,9 @@ using Autodesk.Civil.IDDA.API.Data.RainfallManagement.Service;
 using Autodesk.Civil.IDDA.API.Data.AnalysisCriteria;
 using System.Diagnostics;
 using System.Text;
+using AnalysisWindow = Autodesk.Civil.IDDA.UI.AnalysisWindow;
+using AnalysisStatus = Autodesk.Civil.IDDA.Client.DrainageWaypoints.AnalysisStatus;
+using Pond = Autodesk.Civil.DatabaseServices.Pond;
 
 namespace Autodesk.Civil.IDDA.Command
 {
@@ -607,16 +610,16 @@ namespace Autodesk.Civil.IDDA.Command
                     IEnumerable<IDFRainfallEvent> idfRainfallEvents;
                     switch (fileFormat)
                     {
-                        case IDFRainfall.IDFFileFormats.IDF:
+                        case IDFRainfall.IDFFileFormats.IDF_FILE:
                             idfRainfallEvents = rainfallReader.ImportCustomCsvFile(fileDialog.Filename);
                             break;
-                        case IDFRainfall.IDFFileFormats.HYDROFLOW_IDF:
+                        case IDFRainfall.IDFFileFormats.HYDROFLOW_FILE:
                             idfRainfallEvents = rainfallReader.ImportHydroflowIDFFile(fileDialog.Filename);
                             break;
-                        case IDFRainfall.IDFFileFormats.NOAA_IDF:
+                        case IDFRainfall.IDFFileFormats.NOAA_FILE:
                             idfRainfallEvents = rainfallReader.ImportNoaaCsvFile(fileDialog.Filename);
                             break;
-                        case IDFRainfall.IDFFileFormats.SSA:
+                        case IDFRainfall.IDFFileFormats.SSA_FILE:
                             idfRainfallEvents = rainfallReader.ImportSSAIDFFile(fileDialog.Filename);
                             break;
                         default:
@@ -687,7 +690,7 @@ namespace Autodesk.Civil.IDDA.Command
                 try
                 {
                     string productKey = HostApplicationServices.Current.UserRegistryProductRootKey + @"\FixedProfile\General";
-                    using (RegistryKey? key = Registry.CurrentUser.OpenSubKey(productKey, true))
+                    using (Microsoft.Win32.RegistryKey? key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(productKey, true))
                     {
                         if (key != null)
                         {
@@ -887,7 +890,7 @@ namespace Autodesk.Civil.IDDA.Command
         {
             var document = Application.DocumentManager.MdiActiveDocument;
 
-            document.SendStringToExecute("RainfallManager", true, false, false);
+            document.SendStringToExecute("_BelretecRainfallManager", true, false, false);
             document.SendStringToExecute("\r", true, false, false);
 
             return Utils.ReturnIPCResponse(IPCCode.OK);

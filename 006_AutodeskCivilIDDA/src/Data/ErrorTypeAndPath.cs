@@ -1,7 +1,7 @@
 /*
  * Pairs an error type with the path that locates it; both default to empty.
  */
-using Autodesk.Civil.IDDA.Data.Result.AnalysisStatus;
+using static Autodesk.Civil.IDDA.Data.Result.AnalysisStatus;
 
 using Newtonsoft.Json;
 

@@ -1,5 +1,3 @@
-using Autodesk.Civil.IDDA.API.Analysis.Integration.Global;
-using Autodesk.Civil.IDDA.Service.Integration.DrainageAnalysisService;
 
 namespace Autodesk.Civil.IDDA.Service
 {

@@ -1,10 +1,7 @@
-using Autodesk.Civil.IDDA.API.Analysis.Integration.Global;
 using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
 using Autodesk.Civil.IDDA.Client;
 using Autodesk.Civil.IDDA.Client.DrainageWaypoints;
 using Autodesk.Civil.IDDA.Data;
-using Autodesk.Civil.IDDA.Data.DrainageNetworkPart;
-using Autodesk.Civil.IDDA.Service.Integration.DrainageAnalysisService;
 
 using System;
 using System.Collections.Generic;

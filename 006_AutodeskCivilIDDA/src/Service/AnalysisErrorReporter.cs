@@ -1,4 +1,3 @@
-using Autodesk.Civil.IDDA.API.Common.Analysis;
 using Autodesk.Civil.IDDA.Service;
 
 using Autodesk.AutoCAD.Windows;

@@ -1,6 +1,6 @@
 using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
 using Autodesk.Civil.IDDA.Client;
-using Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
+using static Autodesk.Civil.IDDA.Data.DrainageSystem.DrainageSiteUnitMap;
 using Autodesk.Civil.IDDA.Data.Reporting;
 using Autodesk.Civil.IDDA.Data.Result.Exporters;
 using Autodesk.Civil.IDDA.Resources;
@@ -28,9 +28,15 @@ namespace Autodesk.Civil.IDDA.Service
 
             var folderBrowserDlg = new FolderBrowserDialog
             {
+#if NET
                 InitialDirectory = path,
+#else
+                SelectedPath = path,
+#endif
                 Description = Resources.Resources.DRAINAGE_ANALYSIS_SELECT_FOLDER_DIALOG_TITLE,
+#if NET
                 UseDescriptionForTitle = true
+#endif
             };
 
             if (folderBrowserDlg.ShowDialog() == DialogResult.OK)
@@ -102,7 +108,7 @@ namespace Autodesk.Civil.IDDA.Service
 
                     if (props.exportOptionsSelection.analysisCriteria)
                     {
-                        AnalysisCriteriaExport.Export(workbook, site.AnalysisCriteria, info, InputTargetDimensionMap.GetAvailableDimensionMap(InputTargetDimensionMap.ObjectCategory.Structure));
+                        AnalysisCriteriaExport.Export(workbook, site.AnalysisCriteria, info, InputTargetDimensionMap.GetAvailableDimensionMap(InputTargetDimensionMap.ObjectCategory.AnalysisCriteria));
                     }
 
                     if (props.exportOptionsSelection.inputData)

@@ -6,6 +6,8 @@ using Microsoft.Win32;
 
 namespace Autodesk.Civil.IDDA.Service;
 
+// Built from RegistryInteractor.2.cs, which declares the same enum with its documentation.
+#if REGISTRY_INTERACTOR_ENTRY_HERE
 public enum RegistryInteractorEntry
 {
     DATablesSettings,
@@ -14,6 +16,7 @@ public enum RegistryInteractorEntry
     RMUISettings,
     RealtimeNotifications
 }
+#endif
 
 public static class RegistryInteractor
 {

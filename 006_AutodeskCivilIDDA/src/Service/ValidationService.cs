@@ -18,7 +18,7 @@ using Autodesk.Civil.IDDA.Client;
 using Autodesk.Civil.IDDA.Command;
 using Autodesk.Civil.IDDA.Data;
 using Autodesk.Civil.IDDA.Data.Result;
-using Autodesk.Civil.IDDA.Data.Result.AnalysisStatus;
+using static Autodesk.Civil.IDDA.Data.Result.AnalysisStatus;
 using Autodesk.Civil.IDDA.Resources;
 
 using Newtonsoft.Json;
