@@ -53,6 +53,33 @@ namespace Autodesk.AutoCAD.ApplicationServices
         }
     }
 
+    // The host's property editors that the plug-in starts on the selected object (the implied selection): each line typed
+    // as "Name=value" sets that property, until an empty line; then the edit is committed.
+    internal static class PropertyEditors
+    {
+        [CommandMethod("EditPipeProperties")] public static void Pipe() => Edit();
+        [CommandMethod("EditStructureProperties")] public static void Structure() => Edit();
+        [CommandMethod("EditChannelProperties")] public static void Channel() => Edit();
+        [CommandMethod("EditCatchmentAreaProperties")] public static void Catchment() => Edit();
+        [CommandMethod("EditPondProperties")] public static void Pond() => Edit();
+        [CommandMethod("EditUndergroundStorageProperties")] public static void UndergroundStorage() => Edit();
+
+        private static void Edit()
+        {
+            var document = Core.Application.DocumentManager.MdiActiveDocument;
+            if (document.Editor.SelectImplied().Value?.GetObjectIds().FirstOrDefault() is not ObjectId id || id.IsNull)
+                return;
+            using var transaction = document.Database.TransactionManager.StartTransaction();
+            var obj = transaction.GetObject(id, OpenMode.ForWrite);
+            for (string line; (line = Editor.NextAnswer("\nProperty=value: ")) is { Length: > 0 };)
+            {
+                var property = obj.GetType().GetProperty(line.Split('=')[0].Trim());
+                property.SetValue(obj, Convert.ChangeType(line.Substring(line.IndexOf('=') + 1).Trim(), property.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+            }
+            transaction.Commit();
+        }
+    }
+
     public class DocumentLock : IDisposable
     {
         public void Dispose() { }

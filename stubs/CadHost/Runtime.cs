@@ -87,7 +87,7 @@ namespace Autodesk.AutoCAD.Runtime
     // Document.SendStringToExecute) and its page callbacks (run by InvokeJavaScriptCallback as a page's call would).
     public static class ExtensionLoader
     {
-        private static readonly List<Assembly> assemblies = new List<Assembly>();
+        private static readonly List<Assembly> assemblies = new List<Assembly> { typeof(ExtensionLoader).Assembly };
         private static readonly Dictionary<(Document, Type), object> commandObjects = new Dictionary<(Document, Type), object>();
 
         public static void Load(Assembly assembly)
