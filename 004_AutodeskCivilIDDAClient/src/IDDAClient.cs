@@ -8,6 +8,12 @@ namespace Autodesk.Civil.IDDA.Client
     {
         private static readonly HttpClient httpClient = new HttpClient();
 
+        // net48's HttpRequestException has no StatusCode: SendRequest keeps the response's status in Data.
+        extension(HttpRequestException ex)
+        {
+            public System.Net.HttpStatusCode? StatusCode => ex.Data["StatusCode"] as System.Net.HttpStatusCode?;
+        }
+
         private static bool AddAuthorizationHeader(HttpRequestHeaders headers)
         {
             try
@@ -60,7 +66,8 @@ namespace Autodesk.Civil.IDDA.Client
             {
                 var response = httpClient.Send(request);
 
-                response.EnsureSuccessStatusCode();
+                if (!response.IsSuccessStatusCode)
+                    throw new HttpRequestException($"Response status code does not indicate success: {(int)response.StatusCode} ({response.ReasonPhrase}).") { Data = { ["StatusCode"] = response.StatusCode } };
 
                 return response.Content.ReadAsStringAsync().Result;
             }

@@ -1,4 +1,6 @@
+using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.IDDA.Mgd;
+using Microsoft.Win32;
 
 namespace Autodesk.Civil.IDDA.Client
 {
@@ -52,7 +54,17 @@ namespace Autodesk.Civil.IDDA.Client
 
         public static string GetBaseEndpoint()
         {
-            return $"{host}/{service}/{apiVersion}";
+            return $"{ReadServiceHostFromRegistry() ?? host}/{service}/{apiVersion}";
+        }
+
+        // IDDAServiceHost, beside IDDAServiceRegion in the registry, replaces the host when present (a service on this machine).
+        internal static string? ReadServiceHostFromRegistry()
+        {
+            string registryPath = HostApplicationServices.Current.UserRegistryProductRootKey + @"\FixedProfile\General";
+            using (RegistryKey? regKey = Registry.CurrentUser.OpenSubKey(registryPath))
+            {
+                return regKey?.GetValue("IDDAServiceHost") is string { Length: > 0 } value ? value : null;
+            }
         }
     }
 }

@@ -36,7 +36,7 @@ public static class WindowedDialogs
         return win;
     }
 
-    public static void SetInstanceDockingMode(string instanceId, bool isDocked, bool isClosing)
+    public static void SetInstanceDockingMode(string instanceId, bool isDocked = false, bool isClosing = false)
     {
         GetOrSetInstance(instanceId)
             .SetDockingMode(isDocked, isClosing);

@@ -53,5 +53,15 @@ namespace Autodesk.Civil.IDDA.Client.Notifications
         public string EventType => serviceInfo.GetEventType();
 
         public IEnumerable<string> Filters => [ANALYSIS_STATUS_SUBSCRIPTION_FILTER];
+
+        public object AsRequestContent => new
+        {
+            entityUrn = EntityUrn,
+            event_type = EventType,
+            delivery_mode = "WSS",
+            channel = Channel,
+            expiry = DateTime.UtcNow.AddMinutes(60).ToString("o"),
+            filters = Filters.ToArray()
+        };
     }
 }

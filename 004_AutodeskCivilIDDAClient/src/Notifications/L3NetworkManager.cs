@@ -60,7 +60,7 @@ namespace Autodesk.Civil.IDDA.Client.Notifications
             HttpResponseMessage response = await httpClient.SendAsync(request);
             response.EnsureSuccessStatusCode();
 
-            var result = TryDeserialize<JObject>(await response.Content.ReadAsStringAsync());
+            var result = Result<JObject>.Success(JObject.Parse(await response.Content.ReadAsStringAsync()));
             if (result.IsFailure || result.Value == null)
             {
                 return Result<SubscriptionInfo>.Failure(result.Error!);
@@ -109,7 +109,7 @@ namespace Autodesk.Civil.IDDA.Client.Notifications
             var response = await httpClient.SendAsync(request);
             response.EnsureSuccessStatusCode();
 
-            var result = TryDeserialize<JObject>(await response.Content.ReadAsStringAsync());
+            var result = Result<JObject>.Success(JObject.Parse(await response.Content.ReadAsStringAsync()));
             if (result.IsFailure || result.Value == null)
             {
                 return Result<bool>.Failure(result.Error!);

@@ -23,6 +23,7 @@ namespace Autodesk.Civil.IDDA.Client.Notifications
             {
                 host = "https://developer.api.autodesk.com"; // Default fallback URL
             }
+            host = ServiceInfo.ReadServiceHostFromRegistry() ?? host;
         }
 
         public string GetBaseEndpoint() => host + "/" + service;

@@ -36,15 +36,6 @@ namespace Autodesk.Civil.IDDA.Client.Notifications
         string EntityUrn { get; }
         string EventType { get; }
         IEnumerable<string> Filters { get; }
-
-        public object AsRequestContent => new
-        {
-            entityUrn = EntityUrn,
-            event_type = EventType,
-            delivery_mode = "WSS",
-            channel = Channel,
-            expiry = DateTime.UtcNow.AddMinutes(60).ToString("o"),
-            filters = Filters.ToArray()
-        };
+        object AsRequestContent { get; }
     }
 }
