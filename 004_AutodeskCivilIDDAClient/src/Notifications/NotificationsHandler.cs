@@ -246,8 +246,12 @@ namespace Autodesk.Civil.IDDA.Client.Notifications
             {
                 if (isListening && !string.IsNullOrWhiteSpace(analysisId))
                 {
-                    var data = fallback.Invoke(analysisId);
-                    dispatch.Invoke(data);
+                    try
+                    {
+                        var data = fallback.Invoke(analysisId);
+                        dispatch.Invoke(data);
+                    }
+                    catch (CommunicationException) { /* A failed request ends no polling: the next one tries again */ }
                 }
 
                 try
