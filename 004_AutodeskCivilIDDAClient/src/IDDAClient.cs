@@ -67,7 +67,7 @@ namespace Autodesk.Civil.IDDA.Client
                 var response = httpClient.Send(request);
 
                 if (!response.IsSuccessStatusCode)
-                    throw new HttpRequestException($"Response status code does not indicate success: {(int)response.StatusCode} ({response.ReasonPhrase}).") { Data = { ["StatusCode"] = response.StatusCode } };
+                    throw new HttpRequestException(response.ReasonPhrase) { Data = { ["StatusCode"] = response.StatusCode } };
 
                 return response.Content.ReadAsStringAsync().Result;
             }

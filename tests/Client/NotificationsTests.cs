@@ -42,4 +42,11 @@ public class NotificationsTests : Service
         Environment.SetEnvironmentVariable("PUBNUB_ORIGIN", BaseUrl);
         Assert.Equal("SUCCEEDED", Follow(true, id => throw new Exception("polled")));
     }
+
+    [Fact]
+    public void Realtime_falls_back_to_polling_when_the_messaging_service_is_unreachable()
+    {
+        Environment.SetEnvironmentVariable("PUBNUB_ORIGIN", "http://127.0.0.1:1");
+        Assert.Equal("SUCCEEDED", Follow(true, id => JObject.Parse(IDDAClient.GetAnalysis(id))));
+    }
 }
