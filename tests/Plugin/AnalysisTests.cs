@@ -1,4 +1,8 @@
 using Autodesk.Civil.DatabaseServices;
+using System.IO;
+using ClosedXML.Excel;
+using Newtonsoft.Json;
+using Autodesk.Civil.IDDA.API.Data.DataApi;
 using Autodesk.Civil.IDDA.Mgd;
 using Autodesk.Civil.Internal;
 using Newtonsoft.Json.Linq;
@@ -45,5 +49,62 @@ public class AnalysisTests : Plugin
         Assert.Equal((double)run["structureSummaryResults"]["101"]["water.resultSummaries.structure"]["$value"]["energyGradeLine"],
             Get<Structure>("101").EnergyGradeLine);
         Assert.Contains(AdpWaypoint.Reached, w => w.Name.EndsWith("ApplyResults"));
+    }
+
+    [Fact]
+    public void A_cancelled_analysis_reports_cancellation()
+    {
+        Command("BelretecDrainageAnalysis", "200");
+        Rainfall();
+        var validationId = Js("ValidateSite", "{}")["retValue"]["id"];
+
+        Soon(() => Js("CancelAnalysis"));
+        Assert.Equal((int)IPCCode.ANALYSIS_CANCELLED, (int)Js("CreateAnalysis", validationId)["retCode"]);
+    }
+
+    [Fact]
+    public void An_unreachable_service_fails_the_validation_and_its_log_is_saved()
+    {
+        Command("BelretecDrainageAnalysis", "200");
+        SetHost("http://127.0.0.1:1");
+
+        Assert.Equal((int)IPCCode.NETWORK_OFFLINE, (int)Js("ValidateSite", "{}")["retCode"]);
+
+        var log = Path.GetTempFileName();
+        File.Delete(log);
+        Answer(log);
+        Assert.True((bool)Js("SaveFailedAnalysis")["retValue"]);
+        Assert.Equal((int)IPCCode.NETWORK_OFFLINE, (int)JObject.Parse(File.ReadAllText(log))["errorCode"]);
+    }
+
+    private const string Results = """
+        {"rainfallEventInfo":{"rainfallLabel":"Design storms","eventLabel":"10 year","rainfallEventId":"EV-1","rainfallId":"SET-1","eventId":"EV-1"},
+         "connections":{"name":"Connections","result":[{"name":"P-1","upstreamHydraulicGradeLine":8.1}],
+          "settings":{"orderedFields":["name","upstreamHydraulicGradeLine"]},"columnHeaders":{"name":"Name","upstreamHydraulicGradeLine":"HGL up"}}}
+        """;
+
+    [Fact]
+    public void Results_are_exported_to_the_workbook_the_user_names()
+    {
+        var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+        Answer(file);
+        Js("ExportResults", Results);
+
+        using var workbook = new XLWorkbook(file);
+        Assert.Equal("P-1|8.1", string.Join("|", workbook.Worksheet("Connections").Row(2).CellsUsed().Select(c => c.GetFormattedString())));
+    }
+
+    [Fact]
+    public void The_report_holds_a_workbook_for_each_event_with_criteria_input_and_results()
+    {
+        Command("BelretecDrainageAnalysis", "200");
+        Rainfall();
+        var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+        var export = Js("ExportReport", $$"""{"exportPaths":{"folderPath":{{JsonConvert.ToString(folder)}},"folderName":"Report"},"resultExportData":[{{Results}}]}""");
+
+        Assert.True((bool)export["retValue"]["success"]);
+        using var workbook = new XLWorkbook(Path.Combine(folder, "Report", "network_Design storms_10 year.xlsx"));
+        Assert.Equal(["Analysis Criteria", "Rational Method Runoff", "Input Connections"], workbook.Worksheets.Take(3).Select(s => s.Name));
     }
 }

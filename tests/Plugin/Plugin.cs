@@ -67,6 +67,18 @@ public abstract class Plugin : Service, IDisposable
     protected static JObject Js(string name, object payload = null) =>
         JObject.Parse(ExtensionLoader.InvokeJavaScriptCallback(name, payload as string ?? JsonConvert.SerializeObject(payload)));
 
+    // Runs the action on this thread once the Windows Forms loop runs, as a user's click would (for example in a dialog).
+    protected static void Soon(Action action)
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (sender, e) =>
+        {
+            timer.Dispose();
+            action();
+        };
+        timer.Start();
+    }
+
     // The events pushed to the page so far, as "name json" lines.
     protected static string[] Events(string name) =>
         File.ReadAllLines(events).Where(line => line.StartsWith(name + " ")).Select(line => line.Substring(name.Length + 1)).ToArray();
