@@ -25,7 +25,7 @@ public class AnalysisTests : Plugin
 
         // The page opens a pipe's properties; the host's editor changes its diameter.
         Answer("InnerDiameterOrWidth=0.6", "");
-        Assert.Equal(0, (int)Js("OpenObjectProperties", "201")["retCode"]);
+        Assert.Equal(0, (int)Js("OpenObjectProperties", "\"201\"")["retCode"]);
         Assert.Single(Events("updateModel"));
     }
 

@@ -79,9 +79,32 @@ public abstract class Plugin : Service, IDisposable
         timer.Start();
     }
 
+    // Answers the Windows Forms dialog that opens next as a user would: types the name (if any) and presses its button.
+    protected static void AnswerDialog(string button, string name = null)
+    {
+        Soon(() =>
+        {
+            var controls = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last().Controls.Cast<System.Windows.Forms.Control>();
+            if (name != null)
+                controls.Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text = name;
+            controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == button).PerformClick();
+        });
+    }
+
     // The events pushed to the page so far, as "name json" lines.
     protected static string[] Events(string name) =>
         File.ReadAllLines(events).Where(line => line.StartsWith(name + " ")).Select(line => line.Substring(name.Length + 1)).ToArray();
+
+    // The events of that name pushed so far, once there is one (pushed from another thread).
+    protected static string[] WaitFor(string name)
+    {
+        for (var i = 0; i < 1000 && Events(name).Length == 0; i++)
+        {
+            System.Windows.Forms.Application.DoEvents();
+            Thread.Sleep(10);
+        }
+        return Events(name);
+    }
 
     // An object of the network read, by its guid (its handle).
     protected static T Get<T>(string guid) where T : DBObject
