@@ -67,6 +67,23 @@ public abstract class Plugin : Service, IDisposable
     protected static JObject Js(string name, object payload = null) =>
         JObject.Parse(ExtensionLoader.InvokeJavaScriptCallback(name, payload as string ?? JsonConvert.SerializeObject(payload)));
 
+    // What the action writes on the command line.
+    protected static string CommandLine(Action action)
+    {
+        var output = Console.Out;
+        var text = new StringWriter();
+        Console.SetOut(text);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(output);
+        }
+        return text.ToString();
+    }
+
     // Runs the action on this thread once the Windows Forms loop runs, as a user's click would (for example in a dialog).
     protected static void Soon(Action action)
     {
