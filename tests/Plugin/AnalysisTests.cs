@@ -27,6 +27,26 @@ public class AnalysisTests : Plugin
         Answer("InnerDiameterOrWidth=0.6", "");
         Assert.Equal(0, (int)Js("OpenObjectProperties", "\"201\"")["retCode"]);
         Assert.Single(Events("updateModel"));
+
+        Js("CloseWindow");
+        Assert.Empty(HtmlPaletteSet.Instances);
+        Assert.False(Get<Pipe>("200").IsHighlighted);
+    }
+
+    [Fact]
+    public void A_channel_whose_slopes_are_invalid_and_the_runoff_methods_are_given_to_the_page()
+    {
+        var drawing = JObject.Parse(File.ReadAllText(Path.Combine(Here(), "../Model/network.json")));
+        var channel = drawing["objects"].Single(o => (string)o["type"] == "Channel");
+        channel["IsLongitudinalSlopesValid"] = false;
+        ((JArray)channel["LongitudinalSlopes"]).Add(channel["LongitudinalSlopes"][0]);
+        var file = Path.GetTempFileName();
+        File.WriteAllText(file, drawing.ToString());
+        Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.Open(file);
+        Command("BelretecDrainageAnalysis", "200");
+
+        Assert.Equal("""[{"id":"400","name":"C-1"}]""", Js("GetInvalidChannels")["retValue"].ToString(Formatting.None));
+        Assert.All(Js("GetRunoffMethodology")["retValue"]["inflows"], inflow => Assert.EndsWith("rationalMethod-1.0.0", (string)inflow["runoffMethod"]));
     }
 
     [Fact]

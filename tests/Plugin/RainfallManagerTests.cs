@@ -38,8 +38,12 @@ public class RainfallManagerTests : Plugin
     }
 
     [Fact]
-    public void The_page_opens_the_rainfall_manager_which_keeps_its_preferences()
+    public void Rainfalls_are_made_and_selected_and_the_page_opens_the_rainfall_manager_which_keeps_its_preferences()
     {
+        Rainfall();
+        Assert.Equal("""{"Operation":"CreateRainfallSets","IsMutation":true}""", Events("RainfallLibraryUpdated").Single());
+        Assert.Equal("SET-1", (string)Js("AnalysisCriteriaApi", """{"operationName":"GetRainfallSelection","payload":null}""")["retValue"].Single());
+
         Js("OpenRainfallManager");
         Assert.EndsWith("web-ui/rainfall-manager/index.html", new Uri(HtmlDialog.Current.Uri).AbsolutePath);
 
