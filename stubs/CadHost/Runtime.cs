@@ -89,9 +89,13 @@ namespace Autodesk.AutoCAD.Runtime
     {
         private static readonly List<Assembly> assemblies = new List<Assembly> { typeof(ExtensionLoader).Assembly };
         private static readonly Dictionary<(Document, Type), object> commandObjects = new Dictionary<(Document, Type), object>();
+        private static System.Windows.Forms.Control mainThread;
 
+        // Load is called on the host's main thread.
         public static void Load(Assembly assembly)
         {
+            mainThread ??= new System.Windows.Forms.Control();
+            mainThread.CreateControl();
             assemblies.Add(assembly);
             foreach (var type in TypesOf(assembly).Where(t => !t.IsAbstract && t.GetInterfaces().Contains(typeof(IExtensionApplication))))
                 ((IExtensionApplication)Activator.CreateInstance(type)).Initialize();
@@ -157,6 +161,7 @@ namespace Autodesk.AutoCAD.Runtime
         public static string InvokeJavaScriptCallback(string name, string payload)
         {
             var method = Find<JavaScriptCallbackAttribute>(c => c.Name == name) ?? throw new MissingMethodException("No callback " + name);
+            SynchronizationContext.SetSynchronizationContext(new MainThreadContext());
             var result = Invoke(method, null, [payload]);
             if (result is Task<string> task)
             {
@@ -169,6 +174,15 @@ namespace Autodesk.AutoCAD.Runtime
             }
             ApplicationServices.Core.Application.OnIdle();
             return (string)result;
+        }
+
+        // What a callback posts back after an await runs on the host's main thread while it waits. (Mono's own context sends
+        // it to the thread that made the process's first control, which may be another window's thread, or gone.)
+        private class MainThreadContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) => mainThread.BeginInvoke(d, state);
+
+            public override void Send(SendOrPostCallback d, object state) => mainThread.Invoke(d, state);
         }
 
         private static object Invoke(MethodInfo method, object target, object[] arguments)
