@@ -108,7 +108,7 @@ public abstract class Plugin : Service, IDisposable
         });
     }
 
-    // The events pushed to the page so far, as "name json" lines.
+    // The JSON of each event of that name pushed to the page so far.
     protected static string[] Events(string name) =>
         File.ReadAllLines(events).Where(line => line.StartsWith(name + " ")).Select(line => line.Substring(name.Length + 1)).ToArray();
 
