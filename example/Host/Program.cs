@@ -18,11 +18,7 @@ Application.DocumentManager.Open(Path.GetFullPath(args[0]));
 
 var service = Stubs.AnalysisService.Program.Start(0);
 Environment.SetEnvironmentVariable("PUBNUB_ORIGIN", service);
-using (var general = Registry.CurrentUser.CreateSubKey(HostApplicationServices.Current.UserRegistryProductRootKey + @"\FixedProfile\General"))
-{
-    general.SetValue("IDDAServiceHost", service);
-    general.Flush(); // Mono writes a key's file 3 s after a change; the key opened again before that would read the file as it was.
-}
+Registry.SetValue(@"HKEY_CURRENT_USER\" + HostApplicationServices.Current.UserRegistryProductRootKey + @"\FixedProfile\General", "IDDAServiceHost", service);
 Console.WriteLine("Analysis service: " + service);
 
 // Lines are read on their own thread, so that this one runs the Windows Forms loop while it waits for the next.
