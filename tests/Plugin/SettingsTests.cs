@@ -54,5 +54,6 @@ public class SettingsTests : Plugin
         Assert.Equal((false, 1090), ((bool)AdpWaypoint.Reached.Single(w => w.Name == "CIV3D.DA.DialogWindowDimensions").Attributes["IsDocked"],
             (int)AdpWaypoint.Reached.Single(w => w.Name == "CIV3D.DA.DialogWindowDimensions").Attributes["Width"]));
         Assert.Contains(AdpWaypoint.Reached, w => w.Name == "CIV3D.DA.ValidationResults" && (string)w.Attributes.GetValueOrDefault("ErrorType") == "Out of range");
+        Assert.Contains(AdpWaypoint.Reached, w => w.Name == "CIV3D.DA.ValidationResults" && w.Attributes.GetValueOrDefault("ResultType.errors") is 1);
     }
 }

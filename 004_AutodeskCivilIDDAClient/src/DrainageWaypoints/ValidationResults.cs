@@ -3,10 +3,17 @@ namespace Autodesk.Civil.IDDA.Client.DrainageWaypoints;
 using AdpUtils;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 public class ValidationResults(Dictionary<string, object> attributes)
     : DrainageWaypoint(
-        attributes.ToDictionary(kv => $"ResultType.{kv.Key}", kv => kv.Value), 
+        attributes.ToDictionary(kv => $"ResultType.{kv.Key}", kv => kv.Value is JsonElement e ? e.ValueKind switch
+        {
+            JsonValueKind.String => e.GetString(),
+            JsonValueKind.Number => e.TryGetInt64(out var l) ? l : (object)e.GetDouble(),
+            JsonValueKind.True or JsonValueKind.False => e.GetBoolean(),
+            _ => kv.Value,
+        } : kv.Value),
         "ValidationResults"
       )
 {
