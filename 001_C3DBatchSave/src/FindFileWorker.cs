@@ -94,7 +94,7 @@ namespace C3D_BatchSave
 
                     try
                     {
-                        var filePathSeq = Directory.EnumerateFiles(s, filter, SearchOption.AllDirectories);
+                        var filePathSeq = Directory.EnumerateFiles(s, filter, new EnumerationOptions { RecurseSubdirectories = true, IgnoreInaccessible = true, AttributesToSkip = 0, MatchType = MatchType.Win32 });
 
                         foreach (var filePath in filePathSeq)
                         {
