@@ -587,10 +587,14 @@ namespace C3D_BatchSave
                                 // The product name is the last part of the key path
                                 string extractVersion = subProdInfoKey.Name.Substring(subProdInfoKey.Name.LastIndexOf("\\", StringComparison.Ordinal) + 1);
                                 // Everything before the marker text, found ignoring case, is
-                                // dropped. A leaf name without the marker gives IndexOf -1,
-                                // Substring then throws, and the outer catch returns null for
-                                // every release.
-                                extractVersion = extractVersion.Substring(extractVersion.IndexOf("Civil 3D", StringComparison.InvariantCultureIgnoreCase));
+                                // dropped. A leaf name without the marker is skipped.
+                                int markerIndex = extractVersion.IndexOf("Civil 3D", StringComparison.InvariantCultureIgnoreCase);
+                                if (markerIndex < 0)
+                                {
+                                    subProdInfoKey.Close();
+                                    continue;
+                                }
+                                extractVersion = extractVersion.Substring(markerIndex);
                                 KeValuesProductInfo.Add(new KeyValuePair<string, string>(spkey.ToString(), extractVersion.Trim()));
 
                                 subProdInfoKey.Close();
@@ -638,6 +642,7 @@ namespace C3D_BatchSave
             // Version text becomes both the combo item and the key of both dictionaries, so two
             // releases reporting the same Version make Dictionary.Add throw. When no release is
             // found the dictionaries stay null, which Load and Start treat as no installation.
+            // A release that names no product (empty Version) is not offered.
             var productInfos = this.loadExistProductsFromRegistry();
             if (productInfos == null || productInfos.Count == 0)
                 return;
@@ -649,7 +654,7 @@ namespace C3D_BatchSave
             {
                 string acadVersion = pversion.AcadVersion;
                 string accoreLocation = Path.Combine(pversion.AcadLocation, "accoreconsole.exe");
-                if(File.Exists(accoreLocation))
+                if(File.Exists(accoreLocation) && pversion.Version.Length > 0)
                 {
                     comboBox_c3dversion.Items.Add(pversion.Version);
                     this.mProduct2AcadVersion.Add(pversion.Version, acadVersion);
