@@ -10,9 +10,10 @@ public class InfoObj_base_Converter : JsonConverter {
 
   public override object ReadJson(JsonReader reader, System.Type objectType, object existingValue, JsonSerializer serializer){
     Globals.Initialize_globals();
+    if (reader.TokenType == JsonToken.Null) return null;
     var obj = JObject.Load(reader);
-    var typeid = obj["$typeid"].Value<string>();
-    if (Globals.global_typeid2ClassType_dict.TryGetValue(typeid, out System.Type derivedType)){
+    var typeid = obj["$typeid"]?.Value<string>();
+    if (typeid != null && Globals.global_typeid2ClassType_dict.TryGetValue(typeid, out System.Type derivedType)){
       return obj.ToObject(derivedType, serializer);
     }else{
       throw new System.Exception("Unknown type");
@@ -27,7 +28,7 @@ public class InfoObj_base_Converter : JsonConverter {
     foreach (System.Reflection.PropertyInfo prop in t.GetProperties()) {
       if(prop.CanRead){
         var member_val = prop.GetValue(value);
-        jo.Add(prop.Name, JToken.FromObject(member_val, serializer));
+        jo.Add(prop.Name, member_val == null ? JValue.CreateNull() : JToken.FromObject(member_val, serializer));
       }
     }
     jo.WriteTo(writer);
