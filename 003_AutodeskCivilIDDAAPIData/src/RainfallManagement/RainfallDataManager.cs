@@ -99,7 +99,7 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement
                                 eventLabel = $"{stormDetail.label} {increaseRainfall.increaseRainfallValue}",
                                 useInAnalysis = true,
                             });
-                        }).ToDictionary(x => x.Key, x => x.Value)
+                        }).DistinctBy(x => x.Key).ToDictionary(x => x.Key, x => x.Value)
                     })).ToDictionary(x => x.Key, x => x.Value);
                 exportData.metadata = metadata;
             }
