@@ -76,8 +76,6 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement
         /// </summary>
         public void MigrateRainfallData()
         {
-            var attempts = 1;
-            var migratedVersions = new List<(Version, Version)>();
             // the start of the migration
             var startTime = DateTime.Now;
             var dataVersion = DataVersion.GetLatestDataVersionInNod();
@@ -100,7 +98,7 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement
                 // the end of the migration
                 var finishTime = DateTime.Now;
                 // Metadata
-                SaveMetadataInNod(migratedVersions, startTime, finishTime, attempts);
+                SaveMetadataInNod(migrationResult.fromTo, startTime, finishTime, migrationResult.attempts);
                 // Version
                 SaveLatestDataVersionInNod(LatestDataVersion);
             }
@@ -139,9 +137,12 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement
             {
                 try
                 {
-                    var migrationResult = MigratorList.First.Value.Migrate(rainfallData);
-                    result.rainfallData = migrationResult.rainfallData;
-                    result.requiresUpdate = migrationResult.requiresUpdate;
+                    for (var item = migratorListItem; item != null; item = item.Previous)
+                    {
+                        var migrationResult = item.Value.Migrate(result.rainfallData);
+                        result.rainfallData = migrationResult.rainfallData;
+                        result.requiresUpdate = result.requiresUpdate || migrationResult.requiresUpdate;
+                    }
                 }
                 catch (Exception)
                 {
