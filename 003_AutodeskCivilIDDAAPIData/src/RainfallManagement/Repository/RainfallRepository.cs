@@ -733,7 +733,8 @@ namespace Autodesk.Civil.IDDA.API.Data.RainfallManagement.Repository
                 
                 // update Rainfall Set Overview
                 rainfallOverview.updated = updateTime;
-                rainfallOverview.maxRuntime = GetMaxRuntime(rainfallOverview.maxRuntime, eventOverviewsToAdd);
+                rainfallOverview.maxRuntime = (_rainfallStorage.ReadAllRainfallEventOverviewsFromRainfallId(rainfallId) ?? [])
+                                                  .OfType<DynamicRainfallEventOverview>().Max(e => (double?)e.runtime);
                 _rainfallStorage.UpdateRainfallOverviews([rainfallOverview]);
             }
 
