@@ -8,7 +8,7 @@ internal class UpdateRainfallEventsOperation(IRainfallRepository rainfallReposit
     public override ApiResponse HandleRequest(UpdateRainfallEventOperationInput payload)
     {
         if (string.IsNullOrWhiteSpace(payload.RainfallId) ||
-            (payload.RainfallId == null || payload.RainfallEvents.Count == 0))
+            (payload.RainfallEvents == null || payload.RainfallEvents.Count == 0))
         {
             return new ApiResponse(IPCCode.BadRequest, "Invalid request payload");
         }
