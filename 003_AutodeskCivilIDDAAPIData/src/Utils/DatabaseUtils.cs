@@ -21,6 +21,32 @@ namespace Autodesk.Civil.IDDA.API.Data.Utils
     }
     public static class DatabaseUtils
     {
+        private static bool IsAllowedType(Type t)
+        {
+            if (t.IsArray)
+                return IsAllowedType(t.GetElementType());
+            if (t.IsGenericType)
+            {
+                foreach (Type arg in t.GetGenericArguments())
+                {
+                    if (!IsAllowedType(arg))
+                        return false;
+                }
+                t = t.GetGenericTypeDefinition();
+                if (t.Namespace == "System.Collections.Generic" || t.Namespace == "System.Collections.ObjectModel" || t == typeof(Nullable<>))
+                    return true;
+            }
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(TimeSpan) || t == typeof(Guid)
+                || t.Assembly == typeof(DatabaseUtils).Assembly || t.Assembly.GetName().Name == "DrainageAnalysisAPIData";
+        }
+
+        private static Type EnsureAllowedType(Type t)
+        {
+            if (!IsAllowedType(t))
+                throw new JsonSerializationException("Type not permitted in stored data: " + t.FullName);
+            return t;
+        }
+
         public class IDDADataSerializationBinder : ISerializationBinder {
             private readonly DefaultSerializationBinder defaultBinder = new DefaultSerializationBinder();
 
@@ -32,10 +58,10 @@ namespace Autodesk.Civil.IDDA.API.Data.Utils
                 if (assemblyName == "DrainageIntegrationData"){
                     Type t = Type.GetType(typeName.Replace(".Data.",".API.Data.").Replace("AnalysisCriteria","RainfallManagement") + ", DrainageAnalysisAPIData");
                     if(t != null){
-                      return t;
+                      return EnsureAllowedType(t);
                     }
                 }
-                return defaultBinder.BindToType(assemblyName, typeName);
+                return EnsureAllowedType(defaultBinder.BindToType(assemblyName, typeName));
             }
         }
 
@@ -50,10 +76,10 @@ namespace Autodesk.Civil.IDDA.API.Data.Utils
                 if (assemblyName == "DrainageIntegrationData"){
                     Type t = Type.GetType(typeName.Replace(".Data.", ".API.Data.") + ", DrainageAnalysisAPIData");
                     if(t != null){
-                      return t;
+                      return EnsureAllowedType(t);
                     }
                 }
-                return defaultBinder.BindToType(assemblyName, typeName);
+                return EnsureAllowedType(defaultBinder.BindToType(assemblyName, typeName));
             }
         }
 
@@ -198,6 +224,7 @@ namespace Autodesk.Civil.IDDA.API.Data.Utils
                     throw;
                 }
                 finally{
+                    transaction?.Dispose();
                     transaction = null;
                 }
             }else{
@@ -227,6 +254,7 @@ namespace Autodesk.Civil.IDDA.API.Data.Utils
                     throw;
                 }
                 finally{
+                    transaction?.Dispose();
                     transaction = null;
                 }
             }else{
