@@ -11,7 +11,7 @@ public class AnalysisWindow : IWaypoint
 {
     public void Reached()
     {
-        var awp = new AdpWaypoint("CIV3D.DA.AnalysisWindowOpen");
+        using var awp = new AdpWaypoint("CIV3D.DA.AnalysisWindowOpen");
         awp.reached();
     }
 }
