@@ -12,6 +12,7 @@ namespace Autodesk.Civil.IDDA.Client.Notifications
 
         private CancellationTokenSource? fallbackPollingCts = null;
         private CancellationTokenSource messageTimeoutCts = null;
+        private readonly object messageTimeoutLock = new object();
 
         private readonly CancellationToken cancellationToken;
 
@@ -88,6 +89,12 @@ namespace Autodesk.Civil.IDDA.Client.Notifications
                 CryptoModule = new CryptoModule(aesCbcCryptor, [legacyCryptor])
             };
             pubnubHandler = new Pubnub(pnConfiguration);
+            if (cancellationToken.IsCancellationRequested)
+            {
+                pubnubHandler?.Destroy();
+                pubnubHandler = null;
+                cancellationToken.ThrowIfCancellationRequested();
+            }
             AddListeners();
 
             var connected = await CleanConnect();
@@ -140,11 +147,16 @@ namespace Autodesk.Civil.IDDA.Client.Notifications
 
         private void SetupMessageTimeoutTimer()
         {
-            messageTimeoutCts?.Cancel();
-            messageTimeoutCts?.Dispose();
-            messageTimeoutCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
+            CancellationToken token;
+            lock (messageTimeoutLock)
+            {
+                messageTimeoutCts?.Cancel();
+                messageTimeoutCts?.Dispose();
+                messageTimeoutCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
+                token = messageTimeoutCts.Token;
+            }
 
-            _ = MessageTimeoutLoop(TIMEOUT_NO_MESSAGES_SECONDS, messageTimeoutCts.Token);
+            _ = MessageTimeoutLoop(TIMEOUT_NO_MESSAGES_SECONDS, token);
         }
 
         private async Task MessageTimeoutLoop(int timeoutSeconds, CancellationToken token)
@@ -301,13 +313,16 @@ namespace Autodesk.Civil.IDDA.Client.Notifications
             await RemoveSubscriptions();
             StopFallbackPolling();
 
-            try
+            lock (messageTimeoutLock)
             {
-                messageTimeoutCts?.Cancel();
-                messageTimeoutCts?.Dispose();
-                messageTimeoutCts = null;
+                try
+                {
+                    messageTimeoutCts?.Cancel();
+                    messageTimeoutCts?.Dispose();
+                    messageTimeoutCts = null;
+                }
+                catch (ObjectDisposedException) { }
             }
-            catch (ObjectDisposedException) { }
 
             pubnubHandler?.Destroy();
             pubnubHandler = null; // Prevent further usage of the subscription
