@@ -56,6 +56,11 @@ namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
                         pipeIsOutlet = DrainageSystemReader.getGuidFromObject(pipe.StartStructureId) == guid;
                         break;
 
+                    case FlowDirectionType.Backward:
+                        pipeIsInlet = DrainageSystemReader.getGuidFromObject(pipe.StartStructureId) == guid;
+                        pipeIsOutlet = DrainageSystemReader.getGuidFromObject(pipe.EndStructureId) == guid;
+                        break;
+
                     case FlowDirectionType.None:
                     case FlowDirectionType.Mixed:
                         pipeIsInlet = structure.IsConnectedPipeFlowingIn(i);
