@@ -142,7 +142,7 @@ namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
 		{
 			//Prevent divide by zero.
 			if (Math.Abs(slope) < 1 / getMaxPayloadSlope())
-				return 0;
+				return getMaxPayloadSlope();
 
 			return 1 / slope;
 		}
