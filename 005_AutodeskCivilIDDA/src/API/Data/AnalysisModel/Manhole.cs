@@ -75,7 +75,7 @@ namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
                         if (isInletType(structure.StructureType)
                             && structure.InletLocation == InletLocationType.OnGrade
                             && structure.BypassTarget != ObjectId.Null)
-                            hec22.bypassConnectedItemGUID = structure.BypassTarget.ToString();
+                            hec22.bypassConnectedItemGUID = DrainageSystemReader.getGuidFromObject(structure.BypassTarget);
                     }
                     foreach (ObjectId catchmentid in connectedCatchmentIds)
                     {
