@@ -96,7 +96,7 @@ namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
                 PropertyNames.SetPropertyFromValue(this, PropertyNames.inflowPropertyNames["maxInfiltrationRate"],
                     UnitConversion.ConvertValueToMetersPerHour((double)(PropertyNames.GetPropValue(catchment, PropertyNames.inflowPropertyNames["maxInfiltrationRate"].c3dPropertyName))));
                 PropertyNames.SetPropertyFromValue(this, PropertyNames.inflowPropertyNames["maxInfiltrationVolume"],
-                    (double)(PropertyNames.GetPropValue(catchment, PropertyNames.inflowPropertyNames["maxInfiltrationVolume"].c3dPropertyName)) * 1000);
+                    UnitConversion.ConvertValueToMm((double)(PropertyNames.GetPropValue(catchment, PropertyNames.inflowPropertyNames["maxInfiltrationVolume"].c3dPropertyName))));
                 PropertyNames.SetPropertyFromValue(this, PropertyNames.inflowPropertyNames["hortonDryingTime"],
                     UnitConversion.ConvertValueToMinutes((double)(PropertyNames.GetPropValue(catchment, PropertyNames.inflowPropertyNames["hortonDryingTime"].c3dPropertyName))));
                 PropertyNames.SetPropertyFromValue(this, PropertyNames.inflowPropertyNames["decayConstant"],
