@@ -331,6 +331,7 @@ namespace Autodesk.Civil.IDDA.Data
                         }
                         if (multiSlopes.Count == 0) updatedConnections.Add(connection);
                     }
+                    else updatedConnections.Add(connection);
                 }
                 else
                 {
