@@ -215,6 +215,7 @@ namespace Autodesk.Civil.IDDA.Data
             catch (System.Exception e)
             {
                 Cmdline.WriteLine(e.Message);
+                throw;
             }
         }
 
