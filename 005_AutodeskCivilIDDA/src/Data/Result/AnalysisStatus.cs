@@ -45,7 +45,7 @@ public class AnalysisStatus
             var msg = type;
             if (detail != null)
             {
-                msg += " (" + detail.ToString() + ")";
+                msg += " (" + JsonConvert.SerializeObject(detail) + ")";
             }
 
             if (unit != null)
