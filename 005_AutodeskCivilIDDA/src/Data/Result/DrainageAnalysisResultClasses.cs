@@ -181,13 +181,13 @@ namespace Autodesk.Civil.IDDA.Data.Result
         {
             JObject jObject = new JObject();
             Type type = value.GetType();
-            jObject.Add("Type", type.Name);
 
             foreach (var prop in type.GetProperties())
             {
                 if (prop.CanRead)
                 {
-                    jObject.Add(prop.Name, JToken.FromObject(prop.GetValue(value), serializer));
+                    var jsonProp = (JsonPropertyAttribute)Attribute.GetCustomAttribute(prop, typeof(JsonPropertyAttribute));
+                    jObject.Add(jsonProp?.PropertyName ?? prop.Name, JToken.FromObject(prop.GetValue(value), serializer));
                 }
             }
 
