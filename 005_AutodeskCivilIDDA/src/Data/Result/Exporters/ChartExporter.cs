@@ -119,8 +119,8 @@ namespace Autodesk.Civil.IDDA.Data.Result.Exporters
 
             var valueAxis = new ValueAxisBuilder
             {
-                _axisId = axisId,
-                _crossingAxisId = crossingAxisId
+                _axisId = crossingAxisId,
+                _crossingAxisId = axisId
             }
             .WithTitle(valueTitle)
             .WithPosition(AxisPositionValues.Left)
