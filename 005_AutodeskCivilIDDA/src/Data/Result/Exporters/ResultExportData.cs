@@ -21,7 +21,7 @@ namespace Autodesk.Civil.IDDA.Data.Result.Exporters
 
         public void Export(string fileName)
         {
-            var workbook = new XLWorkbook();
+            using var workbook = new XLWorkbook();
 
             AddWorksheet(workbook, network);
             AddWorksheet(workbook, inflows);
