@@ -204,6 +204,12 @@ public class CategoryAxisBuilder
             // xAxis scaling
             new Scaling(new Orientation() { Val = _orientation }),
 
+            // xAxis delete
+            new Delete() { Val = _delete },
+
+            // xAxis axPos
+            new AxisPosition() { Val = _axisPosition },
+
             // xAxis title
             _title ?? new Title(),
 
@@ -226,9 +232,6 @@ public class CategoryAxisBuilder
             // xAxis txPr
             _textProperties ?? new TextProperties(),
 
-            // xAxis axPos
-            new AxisPosition() { Val = _axisPosition },
-
             // xAxis crossAx
             new CrossingAxis() { Val = _crossingAxisId },
 
@@ -245,10 +248,7 @@ public class CategoryAxisBuilder
             new LabelOffset() { Val = _labelOffset },
 
             // xAxis noMultiLvlLbl
-            new NoMultiLevelLabels() { Val = _noMultiLevelLabels },
-
-            // xAxis delete
-            new Delete() { Val = _delete }
+            new NoMultiLevelLabels() { Val = _noMultiLevelLabels }
         );
 
         return categoryAxis;
