@@ -107,7 +107,7 @@ public class CategoryAxisDataBuilder
             {
                 Index = new UInt32Value(i)
             };
-            numericPoint.Append(new NumericValue(_numericData[(int)i].ToString()));
+            numericPoint.Append(new NumericValue(_numericData[(int)i].ToString(System.Globalization.CultureInfo.InvariantCulture)));
             numberLiteral.Append(numericPoint);
         }
 
