@@ -116,12 +116,12 @@ public class ValueAxisBuilder
             scaling,
             new Delete { Val = new BooleanValue(_delete) },
             new AxisPosition { Val = new EnumValue<AxisPositionValues>(_axisPosition) },
-            _title ?? new Title(),  // if title is null, create an empty one
+            _title,  // if title is null, no title element is appended
             numberingFormat,
             new MajorTickMark { Val = new EnumValue<TickMarkValues>(_majorTickMark) },
             new MinorTickMark { Val = new EnumValue<TickMarkValues>(_minorTickMark) },
             new TickLabelPosition { Val = new EnumValue<TickLabelPositionValues>(_tickLabelPosition) },
-            _textProperties ?? new TextProperties(),  // if textProperties is null, create an empty one
+            _textProperties,  // if textProperties is null, no text properties element is appended
             new CrossingAxis { Val = new UInt32Value(_crossingAxisId) },
             new CrossesAt { Val = _crossesAt },
             new CrossBetween { Val = new EnumValue<CrossBetweenValues>(_crossBetween) }
