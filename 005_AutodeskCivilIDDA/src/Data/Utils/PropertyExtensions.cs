@@ -16,7 +16,7 @@ namespace Autodesk.Civil.IDDA.Data.Utils
             {
                 var type = prop.PropertyType;
 
-                if (type.IsPrimitive && IsNumericType(type))
+                if ((type.IsPrimitive || type == typeof(decimal)) && IsNumericType(type))
                 {
                     list.Add(prop.Name.LowerFirstLetter());
                 }
