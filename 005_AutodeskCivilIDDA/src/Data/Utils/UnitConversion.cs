@@ -441,9 +441,9 @@ public class CivilUnits
         {
             if (UnitConversion.GetDrawingUnit() == DrawingUnitType.Feet)
             {
-                Distance.CurrentUnit = "Inch";
-                Dimension.CurrentUnit = "Foot";
-                Coordinate.CurrentUnit = "Inch";
+                Distance.CurrentUnit = "Foot";
+                Dimension.CurrentUnit = "Inch";
+                Coordinate.CurrentUnit = "Foot";
                 Elevation.CurrentUnit = "Foot";
                 Time.CurrentUnit = "Minute";
                 Area.CurrentUnit = "SquareFoot";
