@@ -199,7 +199,7 @@ namespace Autodesk.Civil.IDDA.Service
                     }
                     else
                     {
-                        errors.Add(string.Format(Resources.INVALID_ENTRY_ROW, rowIndex, returnPeriod));
+                        errors.Add(string.Format(Resources.INVALID_ENTRY_ROW, rowIndex, sqlReader[0]));
                     }
 
 
@@ -268,7 +268,7 @@ namespace Autodesk.Civil.IDDA.Service
                         // Skip index 0, since that is the `duration`
                         for (int i = 1; i < data.Length; i++)
                         {
-                            if (IsValidNumber(data[i].ToString(), out double intensity))
+                            if (i - 1 < idf.Count && IsValidNumber(data[i].ToString(), out double intensity))
                             {
                                 // Example: a row "10,3.1,3.8" adds (10, 3.1) to event 0 and (10,
                                 // 3.8) to event 1.
@@ -360,11 +360,11 @@ namespace Autodesk.Civil.IDDA.Service
                             suffix => unparsedDuration.EndsWith(suffix), "");
 
                         // Determine the time unit in minutes
-                        unparsedDuration = unparsedDuration.Replace(matchingSuffix, "");
-                        var conversionScalar = noaaDurationMappings[matchingSuffix];
+                        var hasScalar = noaaDurationMappings.TryGetValue(matchingSuffix, out double conversionScalar);
+                        unparsedDuration = hasScalar ? unparsedDuration.Replace(matchingSuffix, "") : unparsedDuration;
                         // The range check uses the converted minutes, so a label that is in range
                         // before scaling can still fail after multiplying by 1440.
-                        if (IsValidNumber(unparsedDuration, out double doubleParse) &&
+                        if (hasScalar && IsValidNumber(unparsedDuration, out double doubleParse) &&
                             doubleParse * conversionScalar > MinSafeNumber &&
                             doubleParse * conversionScalar < MaxSafeNumber)
                         {
@@ -379,7 +379,7 @@ namespace Autodesk.Civil.IDDA.Service
                         // error was already recorded above.
                         if (parsedDuration.HasValue)
                         {
-                            if (IsValidNumber(data[i].ToString(), out double intensity))
+                            if (i - 1 < idf.Count && IsValidNumber(data[i].ToString(), out double intensity))
                             {
                                 idf[i - 1].durationIntensities.Add(new Autodesk_aec_water_rainfall_idf_durationIntensity_1_0_0
                                 {
