@@ -5,6 +5,7 @@
  * only when enumeration begins, and row errors throw after every valid pair has been yielded.
  */
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Autodesk.Civil.IDDA.Data.Resources;
 using Autodesk.Civil.IDDA.API.Data.AnalysisCriteria;
@@ -44,7 +45,8 @@ namespace Autodesk.Civil.IDDA.Service
             foreach (var line in readLines(filePath))
             {
                 var data = line.Split(',');
-                if (int.TryParse(data[0], out var time) && double.TryParse(data[1], out var depth) &&
+                if (int.TryParse(data[0], out var time) && data.Length > 1 &&
+                    double.TryParse(data[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var depth) &&
                     time > MinSafeNumber && time < MaxSafeNumber &&
                     depth > MinSafeNumber && depth < MaxSafeNumber)
                 {
@@ -75,7 +77,8 @@ namespace Autodesk.Civil.IDDA.Service
         static bool isHeader(string header)
         {
             var data = header.Split(',');
-            return !int.TryParse(data[0], out _) || !double.TryParse(data[1], out _); // first line must fail at least one check
+            return !int.TryParse(data[0], out _) || data.Length < 2 ||
+                !double.TryParse(data[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _); // first line must fail at least one check
         }
     }
 }
