@@ -504,6 +504,8 @@ namespace Autodesk.Civil.IDDA.Command
             var stopwatch = new Stopwatch();
             stopwatch.Start();
 
+            try
+            {
             using (Transaction transaction = doc.Database.TransactionManager.StartTransaction())
             {
                 if (simRun.ConnectionSummaryResults != null)
@@ -543,7 +545,11 @@ namespace Autodesk.Civil.IDDA.Command
                 }
                 transaction.Commit();
             }
-            docLock.Dispose();
+            }
+            finally
+            {
+                docLock.Dispose();
+            }
             stopwatch.Stop();
             new ApplyResults(new Dictionary<string, object>
             {
@@ -631,7 +637,7 @@ namespace Autodesk.Civil.IDDA.Command
             }
             catch (Exception exc)
             {
-                Utils.ParseException<IDFRainfallEvent>(exc);
+                return Utils.ParseException<IDFRainfallEvent>(exc);
             }
             return Utils.ReturnIPCResponse(IPCCode.FILE_IMPORT_FAILED, new List<IDFRainfallEvent>());
         }
@@ -928,8 +934,6 @@ namespace Autodesk.Civil.IDDA.Command
                     { "ApiOperation.SizeResKB", GetSizeInKilobytes(outPayload) },
                 }).Reached();
 
-                validationTokenSource = null;
-                analysisTokenSource = null;
             }
 
             return outPayload;
