@@ -202,7 +202,13 @@ namespace Autodesk.Civil.IDDA.Command
             if (result.Status == PromptStatus.OK)
             {
                 // GetCultureInfo throws CultureNotFoundException for a name it does not know.
-                CultureInfo locale = CultureInfo.GetCultureInfo(result.StringResult);
+                CultureInfo locale;
+                try { locale = CultureInfo.GetCultureInfo(result.StringResult); }
+                catch (CultureNotFoundException)
+                {
+                    Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("Unknown locale: " + result.StringResult);
+                    return;
+                }
                 CultureInfo.CurrentCulture = locale;
                 Thread.CurrentThread.CurrentUICulture = locale;
                 CultureInfo.CurrentUICulture = locale;
