@@ -105,6 +105,8 @@ namespace Autodesk.Civil.IDDA.Service
                 {
                     var workbook = new XLWorkbook();
                     var info = props.resultExportData[it].rainfallEventInfo;
+                    try
+                    {
 
                     if (props.exportOptionsSelection.analysisCriteria)
                     {
@@ -120,6 +122,12 @@ namespace Autodesk.Civil.IDDA.Service
                     {
                         var resultData = new ResultDataExport();
                         resultData.Export(workbook, props.resultExportData[it]);
+                    }
+                    }
+                    catch
+                    {
+                        workbook.Dispose();
+                        throw;
                     }
 
                     var fileName = $"{drawingName}_{info.RainfallLabel}_{info.EventLabel}.xlsx";
