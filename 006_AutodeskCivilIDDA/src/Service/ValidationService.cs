@@ -183,14 +183,15 @@ namespace Autodesk.Civil.IDDA.Service
 
                         var temp = new List<WarningWithPath>();
 
-                        // Every warning uses the network that holds the first listed connection,
-                        // or "unknownNetwork" if no network holds it. Example: GUIDs A and B, with
-                        // A in network N, give two "Default Value Used" warnings. Both paths name
-                        // N, and they end at the coefficient of connection A and of connection B.
-                        string networkGuid = drainageSite.drainageNetworks.FirstOrDefault(dn => dn.connections.Any(c => c.guid == ManningsnWarnings.connectionGuids[0]))?.guid ?? "unknownNetwork";
-
+                        // Each warning uses the network that holds its own connection, or
+                        // "unknownNetwork" if no network holds it. Example: GUIDs A and B, with
+                        // A in network N and B in network M, give two "Default Value Used"
+                        // warnings. Their paths name N and M, and they end at the coefficient of
+                        // connection A and of connection B.
                         foreach (var coID in ManningsnWarnings.connectionGuids)
                         {
+                            string networkGuid = drainageSite.drainageNetworks.FirstOrDefault(dn => dn.connections.Any(c => c.guid == coID))?.guid ?? "unknownNetwork";
+
                             temp.Add(new WarningWithPath()
                             {
                                 errorPath =
