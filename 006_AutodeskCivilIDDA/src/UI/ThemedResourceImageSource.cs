@@ -38,10 +38,13 @@ namespace Autodesk.Civil.IDDA.UI
 		{
 			var resourceMgr = Resources.Resources.ResourceManager;
 			object resource = resourceMgr.GetObject(resourceName, Resources.Resources.Culture);
-			if (resource is System.Drawing.Icon)
-				return ToImageSource((System.Drawing.Icon)resource);
-			else if (resource is System.Drawing.Bitmap)
-				return ToImageSource((System.Drawing.Bitmap)resource);
+			using (resource as IDisposable)
+			{
+				if (resource is System.Drawing.Icon)
+					return ToImageSource((System.Drawing.Icon)resource);
+				else if (resource is System.Drawing.Bitmap)
+					return ToImageSource((System.Drawing.Bitmap)resource);
+			}
 
 			return null;
 		}
