@@ -80,7 +80,8 @@ public static class Utils
     {
         if (objects.Length < 1 || !objects[0].ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(CivilDb.Part))) &&
             objects[0].ObjectClass != RXObject.GetClass(typeof(CivilDb.Catchment)) &&
-            !objects[0].ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(CivilDb.StormWaterControl))))
+            !objects[0].ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(CivilDb.StormWaterControl))) &&
+            !objects[0].ObjectClass.IsDerivedFrom(RXObject.GetClass(typeof(CivilDb.Channel))))
             return ObjectId.Null;
         if (objects.Length > 1) Logger.LogWarn(Resources.Resources.ONLY_ACCEPT_FIRST_SELECTED_OBJECT ?? "");
         return objects[0];
@@ -304,9 +305,9 @@ public static class Utils
 
     public static string? GetHelpBaseUrl()
     {
-        var value = Registry.LocalMachine
-            .OpenSubKey(HostApplicationServices.Current.MachineRegistryProductRootKey)?
-            .GetValue("HelpBaseURL")
+        using var key = Registry.LocalMachine
+            .OpenSubKey(HostApplicationServices.Current.MachineRegistryProductRootKey);
+        var value = key?.GetValue("HelpBaseURL")
             ?.ToString();
         return value ?? null;
     }
