@@ -149,8 +149,7 @@ namespace Autodesk.Civil.IDDA.Service
         }
 
         private static void ExportXlsxFile(XLWorkbook workbook, string filePath){
-            workbook.SaveAs(filePath);
-            workbook.Dispose();
+            using (workbook) workbook.SaveAs(filePath);
         }
     }
 }
