@@ -211,7 +211,7 @@ public class CategoryAxisBuilder
             new AxisPosition() { Val = _axisPosition },
 
             // xAxis title
-            _title ?? new Title(),
+            _title,
 
             // xAxis numFmt
             new NumberingFormat()
@@ -230,7 +230,7 @@ public class CategoryAxisBuilder
             new TickLabelPosition() { Val = _tickLabelPosition },
 
             // xAxis txPr
-            _textProperties ?? new TextProperties(),
+            _textProperties,
 
             // xAxis crossAx
             new CrossingAxis() { Val = _crossingAxisId },
