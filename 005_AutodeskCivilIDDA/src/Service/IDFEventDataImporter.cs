@@ -17,6 +17,7 @@ using Autodesk.Civil.IDDA.API.Data.AnalysisCriteria;
 using Autodesk.Civil.IDDA.Data.Resources;
 using System.Data.Common;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Text;
 using IDFFileFormats = Autodesk.Civil.IDDA.API.Data.AnalysisCriteria.IDFRainfall.IDFFileFormats;
 
@@ -175,7 +176,7 @@ namespace Autodesk.Civil.IDDA.Service
                     
                     for (int i = 1; i < columnSchema.Count; i++) //`i = 1` always skips return Period column
                     {
-                        if (IsValidNumber(sqlReader[i]?.ToString(), out double intensity) && IsValidNumber(columnSchema[i].ColumnName.ToString(), out double duration))
+                        if (IsValidNumber(Convert.ToString(sqlReader[i], CultureInfo.InvariantCulture), out double intensity) && IsValidNumber(columnSchema[i].ColumnName.ToString(), out double duration))
                         {
                             durationIntensities.Add(new Autodesk_aec_water_rainfall_idf_durationIntensity_1_0_0()
                             {
@@ -187,7 +188,7 @@ namespace Autodesk.Civil.IDDA.Service
 
                     // Column 0 holds the return period; a row whose return period does not parse
                     // adds an error instead of an event.
-                    if (IsValidNumber(sqlReader[0].ToString(), out double returnPeriod))
+                    if (IsValidNumber(Convert.ToString(sqlReader[0], CultureInfo.InvariantCulture), out double returnPeriod))
                     {
                         yield return new IDFRainfallEvent()
                         {
@@ -525,12 +526,12 @@ namespace Autodesk.Civil.IDDA.Service
         }
 
         /// <summary>
-        /// double.TryParse uses the current culture. "NaN" parses but fails both comparisons, and
+        /// double.TryParse uses the invariant culture. "NaN" parses but fails both comparisons, and
         /// "1e18" and "Infinity" fall outside the exclusive range, so all three are rejected.
         /// </summary>
         static bool IsValidNumber(string input, out double value)
         {
-            return double.TryParse(input, out value) && value > MinSafeNumber && value < MaxSafeNumber;
+            return double.TryParse(input, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value) && value > MinSafeNumber && value < MaxSafeNumber;
         }
         # endregion
     }
