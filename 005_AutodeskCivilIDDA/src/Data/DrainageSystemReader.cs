@@ -384,6 +384,7 @@ namespace Autodesk.Civil.IDDA.Data
                         break;
                     case FlowDirectionType.In:
                     case FlowDirectionType.Both:
+                    case FlowDirectionType.Backward:
                         fFoundAnOpeningPipe  = structure.IsConnectedPipeFlowingOut(i);
                         break;
                     default:
