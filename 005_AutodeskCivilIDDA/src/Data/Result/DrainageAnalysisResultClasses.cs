@@ -165,10 +165,11 @@ namespace Autodesk.Civil.IDDA.Data.Result
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
             Globals.Initialize_globals();
+            if (reader.TokenType == JsonToken.Null) return null;
             JObject jsonObject = global::Newtonsoft.Json.Linq.JObject.Load(reader);
             {
                 Type? actualType = null;
-                if (Globals.global_typeid2ClassType_dict.TryGetValue(jsonObject["$typeid"].Value<string>(), out actualType))
+                if (Globals.global_typeid2ClassType_dict.TryGetValue(jsonObject["$typeid"]?.Value<string>() ?? "", out actualType))
                 {
                     return jsonObject.ToObject(actualType, serializer);
                 }
@@ -187,7 +188,7 @@ namespace Autodesk.Civil.IDDA.Data.Result
                 if (prop.CanRead)
                 {
                     var jsonProp = (JsonPropertyAttribute)Attribute.GetCustomAttribute(prop, typeof(JsonPropertyAttribute));
-                    jObject.Add(jsonProp?.PropertyName ?? prop.Name, JToken.FromObject(prop.GetValue(value), serializer));
+                    jObject.Add(jsonProp?.PropertyName ?? prop.Name, prop.GetValue(value) is object propValue ? JToken.FromObject(propValue, serializer) : JValue.CreateNull());
                 }
             }
 
