@@ -23,12 +23,12 @@ public class InfoObj_base_Converter : JsonConverter {
   public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer){
     JObject jo = new JObject();
     var t = value.GetType();
-    jo.Add("Type", t.Name);
 
     foreach (System.Reflection.PropertyInfo prop in t.GetProperties()) {
       if(prop.CanRead){
         var member_val = prop.GetValue(value);
-        jo.Add(prop.Name, member_val == null ? JValue.CreateNull() : JToken.FromObject(member_val, serializer));
+        var jsonProp = (JsonPropertyAttribute)Attribute.GetCustomAttribute(prop, typeof(JsonPropertyAttribute));
+        jo.Add(jsonProp?.PropertyName ?? prop.Name, member_val == null ? JValue.CreateNull() : JToken.FromObject(member_val, serializer));
       }
     }
     jo.WriteTo(writer);
