@@ -79,8 +79,8 @@ namespace C3D_BatchSave
             {
                 if (Directory.Exists(folder))
                 {
-                    lstOut.AddRange(Directory.GetFiles(folder, "*.dwg", SearchOption.AllDirectories).ToList());
-                    lstOut.AddRange(Directory.GetFiles(folder, "*.dwt", SearchOption.AllDirectories));
+                    lstOut.AddRange(Directory.GetFiles(folder, "*.dwg", new EnumerationOptions { RecurseSubdirectories = true, IgnoreInaccessible = true, AttributesToSkip = 0, MatchType = MatchType.Win32 }).ToList());
+                    lstOut.AddRange(Directory.GetFiles(folder, "*.dwt", new EnumerationOptions { RecurseSubdirectories = true, IgnoreInaccessible = true, AttributesToSkip = 0, MatchType = MatchType.Win32 }));
                 }
             }
             return lstOut;
