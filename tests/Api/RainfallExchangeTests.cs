@@ -70,7 +70,7 @@ public class RainfallExchangeTests : Drawing
         var legacy = new KnownRainfall
         {
             guid = "L1", versionGUID = "L1", label = "Legacy",
-            increaseRainfalls = [new IncreaseRainfall { guid = "I1", increaseRainfallValue = 0 }],
+            increaseRainfalls = [new IncreaseRainfall { guid = "I1", increaseRainfallValue = 0 }, new IncreaseRainfall { guid = "I2", increaseRainfallValue = 10 }],
             stormDetails = [new KnownStormDetail { guid = "LS1", label = "Storm", runTime = 90, timeDepths = [new TimeDepth { time = 15, depth = 3 }] }]
         };
         DatabaseUtils.SaveAnalysisCriteriaToNod(HostApplicationServices.WorkingDatabase, new AnalysisCriteria { rainfalls = [legacy] });

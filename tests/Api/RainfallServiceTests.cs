@@ -46,7 +46,8 @@ public class RainfallServiceTests : Drawing
         Assert.Equal(200, Overview("A").maxRuntime);
         Assert.Equal("Event E1", ((RainfallEventOutput)Rainfall("GetRainfallEvent", """{"RainfallId":"A","EventId":"E1"}""").Data).eventLabel);
 
-        Rainfall("UpdateRainfallEvents", $$"""{"RainfallId":"A","RainfallEvents":[{{KnownEvent("E1", "S1", 120).Replace("Event E1", "First")}},{{KnownEvent("E2", "S2", 200)}}]}""");
+        Rainfall("UpdateRainfallEvents", $$"""{"RainfallId":"A","RainfallEvents":[{{KnownEvent("E1", "S1", 120).Replace("Event E1", "First")}},{{KnownEvent("E2", "S2", 90)}}]}""");
+        Assert.Equal(120, Overview("A").maxRuntime);
         Rainfall("UpdateRainfallEventsUseInAnalysis", """{"rainfallId":"A","events":[{"eventId":"S1","useInAnalysis":false}]}""");
         Assert.Equal([("First", false), ("Event E2", true)], Overview("A").eventsOverviews.Select(e => (e.eventLabel, e.useInAnalysis)));
 
@@ -77,6 +78,7 @@ public class RainfallServiceTests : Drawing
     [InlineData("CreateRainfallEvents", """{"RainfallEvents":[]}""", IPCCode.ERROR_INVALID_PAYLOAD)]
     [InlineData("GetRainfallEvent", """{"RainfallId":"A","EventId":" "}""", IPCCode.ERROR_INVALID_PAYLOAD)]
     [InlineData("RemoveRainfallSets", """[" "]""", IPCCode.BadRequest)]
+    [InlineData("UpdateRainfallEvents", """{"RainfallId":"A"}""", IPCCode.BadRequest)]
     [InlineData("GetRainfallSet", "\"missing\"", IPCCode.ERROR_GENERAL)]
     public void Rejected_requests_answer_with_an_error_message(string operation, string payload, IPCCode code)
     {

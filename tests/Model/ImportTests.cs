@@ -26,6 +26,8 @@ public class ImportTests
         var bad = File("time,depth", "0,0", "5,x", "10,2.5");
         var error = Assert.Throws<ParsingException>(() => RainfallEventDataImporter.ImportTimeDepths(System.IO.File.ReadLines, bad).ToList());
         Assert.Equal("Invalid entry in row 2: 5,x", error.Message);
+        error = Assert.Throws<ParsingException>(() => RainfallEventDataImporter.ImportTimeDepths(System.IO.File.ReadLines, File("time,depth", "0,0", "5")).ToList());
+        Assert.Equal("Invalid entry in row 2: 5", error.Message);
         Assert.Throws<ParsingException>(() => RainfallEventDataImporter.ImportTimeDepths(System.IO.File.ReadLines, File("time,depth", "0,0")).ToList());
     }
 
@@ -37,6 +39,8 @@ public class ImportTests
 
         var error = Assert.Throws<ParsingException>(() => importer.ImportCustomCsvFile(File("Duration,2,10", "5,3.1,abc", "60,1.0,1.4")));
         Assert.Equal("Invalid entry in row 1: 5,3.1,abc", error.Message);
+        error = Assert.Throws<ParsingException>(() => importer.ImportCustomCsvFile(File("Duration,2,10", "5,3.1,4.2,5.0", "60,1.0,1.4")));
+        Assert.Equal("Invalid entry in row 1: 5,3.1,4.2,5.0", error.Message);
     }
 
     [Fact]
@@ -49,6 +53,29 @@ public class ImportTests
 
         var error = Assert.Throws<ParsingException>(() => importer.ImportNoaaCsvFile(File([.. header, "by duration for ARI (years):, 1,2", "x-min:, 4.1,4.9"])));
         Assert.StartsWith("Invalid entry in row 14: x-min:", error.Message);
+        error = Assert.Throws<ParsingException>(() => importer.ImportNoaaCsvFile(File([.. header, "by duration for ARI (years):, 1,2", "5-min:, 4.1,4.9", "Date/time (GMT):, Mon"])));
+        Assert.StartsWith("Invalid entry in row 15: Date/time", error.Message);
+    }
+
+    [Fact]
+    public void Decimals_are_read_with_a_point_where_the_culture_writes_a_comma()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        List<Autodesk.Civil.IDDA.API.Data.AnalysisCriteria.TimeDepth> depths;
+        IEnumerable<Autodesk.Civil.IDDA.API.Data.AnalysisCriteria.IDFRainfallEvent> events;
+        try
+        {
+            depths = RainfallEventDataImporter.ImportTimeDepths(System.IO.File.ReadLines, File("time,depth", "0,0", "5,1.2")).ToList();
+            events = new IDFEventDataImporter().ImportCustomCsvFile(File("Duration,2,10", "5,3.1,4.2"));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+
+        Assert.Equal([0.0, 1.2], depths.Select(t => t.depth));
+        Assert.Equal("2:5=3.1 10:5=4.2", Curve(events));
     }
 
     [Fact]

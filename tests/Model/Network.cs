@@ -15,9 +15,9 @@ public abstract class Network : Drawing
 {
     protected static string Here([CallerFilePath] string path = "") => Path.GetDirectoryName(path);
 
-    protected static DrainageSystemReader Read(bool feet = false)
+    protected static DrainageSystemReader Read(bool feet = false, string drawing = "network.json")
     {
-        Application.DocumentManager.Open(Path.Combine(Here(), "network.json"));
+        Application.DocumentManager.Open(Path.Combine(Here(), drawing));
         if (feet)
             CivilApplication.ActiveDocument.Settings.DrawingSettings.UnitZoneSettings.DrawingUnits = DrawingUnitType.Feet;
         var reader = new DrainageSystemReader();

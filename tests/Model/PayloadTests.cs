@@ -1,3 +1,4 @@
+using System.IO;
 using Autodesk.Civil.IDDA.API;
 using Autodesk.Civil.IDDA.API.Data.AnalysisModel;
 using Newtonsoft.Json.Linq;
@@ -50,6 +51,37 @@ public class PayloadTests : Network
         Assert.Equal((91.44, 15.24, 2.4384), (Math.Round((double)pipe["crossSection"]["$value"]["diameter"], 4), Math.Round((double)pipe["length"], 4), Math.Round((double)pipe["upstreamInvertLevel"], 4)));
         Assert.Equal(0.0004645, Math.Round((double)Element(payload, "inflows", "500")["area"], 7));
         Assert.Equal(5.5218, Math.Round((double)Element(payload, "stormWaterControls", "300")["depthAreaVolumes"][1]["volume"], 4));
+    }
+
+    // The stand-in drawing with one of its objects changed.
+    private static string Drawing(string handle, Action<JToken> change)
+    {
+        var drawing = JObject.Parse(File.ReadAllText(Path.Combine(Here(), "network.json")));
+        change(drawing["objects"].Single(o => (string)o["handle"] == handle));
+        var file = Path.GetTempFileName();
+        File.WriteAllText(file, drawing.ToString());
+        return file;
+    }
+
+    [Fact]
+    public void A_pipe_drawn_against_its_flow_joins_its_structures_as_the_flow_runs()
+    {
+        var payload = Payload(Read(drawing: Drawing("200", pipe =>
+        {
+            (pipe["StartStructureId"], pipe["EndStructureId"], pipe["FlowDirection"]) = ("101", "100", "Backward");
+            (pipe["StartPoint"], pipe["EndPoint"], pipe["StartInvertElevation"], pipe["EndInvertElevation"]) = (pipe["EndPoint"], pipe["StartPoint"], 7.5, 8.0);
+        })));
+
+        string Names(JToken details) => string.Join(",", details.Select(d => (string)d["name"]));
+        Assert.Equal([("CA-1", "P-1"), ("P-1", "P-2")], new[] { "100", "101" }.Select(id => Element(payload, "structures", id)).Select(s => (Names(s["inletDetails"]), Names(s["outletDetails"]))));
+    }
+
+    [Fact]
+    public void A_flat_road_at_an_inlet_is_sent_as_the_flattest_slope()
+    {
+        var payload = Payload(Read(drawing: Drawing("101", inlet => inlet["InletLongitudinalSlope"] = 0)));
+
+        Assert.Equal(10000.0, (double)Element(payload, "structures", "101")["hec22"]["longSlope"]);
     }
 
     [Fact]

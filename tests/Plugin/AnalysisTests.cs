@@ -80,6 +80,10 @@ public class AnalysisTests : Plugin
 
         Soon(() => Js("CancelAnalysis"));
         Assert.Equal((int)IPCCode.ANALYSIS_CANCELLED, (int)Js("CreateAnalysis", validationId)["retCode"]);
+
+        // The page reads the rainfall library while the analysis runs: a cancel still reaches it.
+        Soon(() => { Js("RainfallManagerApi", """{"operationName":"GetRainfallSets","payload":null}"""); Js("CancelAnalysis"); });
+        Assert.Equal((int)IPCCode.ANALYSIS_CANCELLED, (int)Js("CreateAnalysis", validationId)["retCode"]);
     }
 
     [Fact]

@@ -57,6 +57,7 @@ public class CommandTests : Plugin
         {
             Command("BelretecOverrideLanguage", language);
         }
+        Assert.Contains("Unknown locale: no-such-locale", CommandLine(() => Command("BelretecOverrideLanguage", "no-such-locale")));
 
         Command("BelretecSetNotificationsMode", "2", "1");
         Assert.Equal("True", RegistryInteractor.LoadItem(RegistryInteractorEntry.RealtimeNotifications));
