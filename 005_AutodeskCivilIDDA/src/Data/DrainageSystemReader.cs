@@ -215,6 +215,7 @@ namespace Autodesk.Civil.IDDA.Data
             catch (System.Exception e)
             {
                 Cmdline.WriteLine(e.Message);
+                throw;
             }
         }
 
@@ -383,6 +384,7 @@ namespace Autodesk.Civil.IDDA.Data
                         break;
                     case FlowDirectionType.In:
                     case FlowDirectionType.Both:
+                    case FlowDirectionType.Backward:
                         fFoundAnOpeningPipe  = structure.IsConnectedPipeFlowingOut(i);
                         break;
                     default:

@@ -17,6 +17,7 @@ using Autodesk.Civil.IDDA.API.Data.AnalysisCriteria;
 using Autodesk.Civil.IDDA.Data.Resources;
 using System.Data.Common;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Text;
 using IDFFileFormats = Autodesk.Civil.IDDA.API.Data.AnalysisCriteria.IDFRainfall.IDFFileFormats;
 
@@ -175,7 +176,7 @@ namespace Autodesk.Civil.IDDA.Service
                     
                     for (int i = 1; i < columnSchema.Count; i++) //`i = 1` always skips return Period column
                     {
-                        if (IsValidNumber(sqlReader[i]?.ToString(), out double intensity) && IsValidNumber(columnSchema[i].ColumnName.ToString(), out double duration))
+                        if (IsValidNumber(Convert.ToString(sqlReader[i], CultureInfo.InvariantCulture), out double intensity) && IsValidNumber(columnSchema[i].ColumnName.ToString(), out double duration))
                         {
                             durationIntensities.Add(new Autodesk_aec_water_rainfall_idf_durationIntensity_1_0_0()
                             {
@@ -187,7 +188,7 @@ namespace Autodesk.Civil.IDDA.Service
 
                     // Column 0 holds the return period; a row whose return period does not parse
                     // adds an error instead of an event.
-                    if (IsValidNumber(sqlReader[0].ToString(), out double returnPeriod))
+                    if (IsValidNumber(Convert.ToString(sqlReader[0], CultureInfo.InvariantCulture), out double returnPeriod))
                     {
                         yield return new IDFRainfallEvent()
                         {
@@ -199,7 +200,7 @@ namespace Autodesk.Civil.IDDA.Service
                     }
                     else
                     {
-                        errors.Add(string.Format(Resources.INVALID_ENTRY_ROW, rowIndex, returnPeriod));
+                        errors.Add(string.Format(Resources.INVALID_ENTRY_ROW, rowIndex, sqlReader[0]));
                     }
 
 
@@ -268,7 +269,7 @@ namespace Autodesk.Civil.IDDA.Service
                         // Skip index 0, since that is the `duration`
                         for (int i = 1; i < data.Length; i++)
                         {
-                            if (IsValidNumber(data[i].ToString(), out double intensity))
+                            if (i - 1 < idf.Count && IsValidNumber(data[i].ToString(), out double intensity))
                             {
                                 // Example: a row "10,3.1,3.8" adds (10, 3.1) to event 0 and (10,
                                 // 3.8) to event 1.
@@ -360,11 +361,11 @@ namespace Autodesk.Civil.IDDA.Service
                             suffix => unparsedDuration.EndsWith(suffix), "");
 
                         // Determine the time unit in minutes
-                        unparsedDuration = unparsedDuration.Replace(matchingSuffix, "");
-                        var conversionScalar = noaaDurationMappings[matchingSuffix];
+                        var hasScalar = noaaDurationMappings.TryGetValue(matchingSuffix, out double conversionScalar);
+                        unparsedDuration = hasScalar ? unparsedDuration.Replace(matchingSuffix, "") : unparsedDuration;
                         // The range check uses the converted minutes, so a label that is in range
                         // before scaling can still fail after multiplying by 1440.
-                        if (IsValidNumber(unparsedDuration, out double doubleParse) &&
+                        if (hasScalar && IsValidNumber(unparsedDuration, out double doubleParse) &&
                             doubleParse * conversionScalar > MinSafeNumber &&
                             doubleParse * conversionScalar < MaxSafeNumber)
                         {
@@ -379,7 +380,7 @@ namespace Autodesk.Civil.IDDA.Service
                         // error was already recorded above.
                         if (parsedDuration.HasValue)
                         {
-                            if (IsValidNumber(data[i].ToString(), out double intensity))
+                            if (i - 1 < idf.Count && IsValidNumber(data[i].ToString(), out double intensity))
                             {
                                 idf[i - 1].durationIntensities.Add(new Autodesk_aec_water_rainfall_idf_durationIntensity_1_0_0
                                 {
@@ -525,12 +526,12 @@ namespace Autodesk.Civil.IDDA.Service
         }
 
         /// <summary>
-        /// double.TryParse uses the current culture. "NaN" parses but fails both comparisons, and
+        /// double.TryParse uses the invariant culture. "NaN" parses but fails both comparisons, and
         /// "1e18" and "Infinity" fall outside the exclusive range, so all three are rejected.
         /// </summary>
         static bool IsValidNumber(string input, out double value)
         {
-            return double.TryParse(input, out value) && value > MinSafeNumber && value < MaxSafeNumber;
+            return double.TryParse(input, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value) && value > MinSafeNumber && value < MaxSafeNumber;
         }
         # endregion
     }

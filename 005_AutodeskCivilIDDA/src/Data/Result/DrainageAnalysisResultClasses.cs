@@ -165,10 +165,11 @@ namespace Autodesk.Civil.IDDA.Data.Result
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
             Globals.Initialize_globals();
+            if (reader.TokenType == JsonToken.Null) return null;
             JObject jsonObject = global::Newtonsoft.Json.Linq.JObject.Load(reader);
             {
                 Type? actualType = null;
-                if (Globals.global_typeid2ClassType_dict.TryGetValue(jsonObject["$typeid"].Value<string>(), out actualType))
+                if (Globals.global_typeid2ClassType_dict.TryGetValue(jsonObject["$typeid"]?.Value<string>() ?? "", out actualType))
                 {
                     return jsonObject.ToObject(actualType, serializer);
                 }
@@ -181,13 +182,13 @@ namespace Autodesk.Civil.IDDA.Data.Result
         {
             JObject jObject = new JObject();
             Type type = value.GetType();
-            jObject.Add("Type", type.Name);
 
             foreach (var prop in type.GetProperties())
             {
                 if (prop.CanRead)
                 {
-                    jObject.Add(prop.Name, JToken.FromObject(prop.GetValue(value), serializer));
+                    var jsonProp = (JsonPropertyAttribute)Attribute.GetCustomAttribute(prop, typeof(JsonPropertyAttribute));
+                    jObject.Add(jsonProp?.PropertyName ?? prop.Name, prop.GetValue(value) is object propValue ? JToken.FromObject(propValue, serializer) : JValue.CreateNull());
                 }
             }
 

@@ -204,8 +204,14 @@ public class CategoryAxisBuilder
             // xAxis scaling
             new Scaling(new Orientation() { Val = _orientation }),
 
+            // xAxis delete
+            new Delete() { Val = _delete },
+
+            // xAxis axPos
+            new AxisPosition() { Val = _axisPosition },
+
             // xAxis title
-            _title ?? new Title(),
+            _title,
 
             // xAxis numFmt
             new NumberingFormat()
@@ -224,10 +230,7 @@ public class CategoryAxisBuilder
             new TickLabelPosition() { Val = _tickLabelPosition },
 
             // xAxis txPr
-            _textProperties ?? new TextProperties(),
-
-            // xAxis axPos
-            new AxisPosition() { Val = _axisPosition },
+            _textProperties,
 
             // xAxis crossAx
             new CrossingAxis() { Val = _crossingAxisId },
@@ -245,10 +248,7 @@ public class CategoryAxisBuilder
             new LabelOffset() { Val = _labelOffset },
 
             // xAxis noMultiLvlLbl
-            new NoMultiLevelLabels() { Val = _noMultiLevelLabels },
-
-            // xAxis delete
-            new Delete() { Val = _delete }
+            new NoMultiLevelLabels() { Val = _noMultiLevelLabels }
         );
 
         return categoryAxis;
