@@ -6,7 +6,7 @@ using Microsoft.Win32;
 
 namespace Autodesk.Civil.IDDA.Service;
 
-// Built from RegistryInteractor.2.cs, which declares the same enum with its documentation.
+// Built from RegistryInteractorEntry.cs, which declares the same enum with its documentation.
 #if REGISTRY_INTERACTOR_ENTRY_HERE
 public enum RegistryInteractorEntry
 {
