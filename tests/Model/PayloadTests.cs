@@ -50,7 +50,8 @@ public class PayloadTests : Network
         var pipe = Element(payload, "connections", "200");
         Assert.Equal((91.44, 15.24, 2.4384), (Math.Round((double)pipe["crossSection"]["$value"]["diameter"], 4), Math.Round((double)pipe["length"], 4), Math.Round((double)pipe["upstreamInvertLevel"], 4)));
         Assert.Equal(0.0004645, Math.Round((double)Element(payload, "inflows", "500")["area"], 7));
-        Assert.Equal(5.5218, Math.Round((double)Element(payload, "stormWaterControls", "300")["depthAreaVolumes"][1]["volume"], 4));
+        var pond = Element(payload, "stormWaterControls", "300");
+        Assert.Equal((5.5218, 0.0127, 0.00508), (Math.Round((double)pond["depthAreaVolumes"][1]["volume"], 4), Math.Round((double)pond["sideInfiltrationRate"], 6), Math.Round((double)pond["baseInfiltrationRate"], 6)));
     }
 
     // The stand-in drawing with one of its objects changed.

@@ -71,4 +71,15 @@ public class WorkbookTests : Network
         Assert.Equal("Pond-1|Out-1|P-3|Orifice|150|6.5|0.6", Row(workbook.Worksheet("SWC Outlets"), 2));
         Assert.Equal("Whole network|130", Row(workbook.Worksheet("Network"), 2));
     }
+
+    [Fact]
+    public void Feet_drawing_storm_water_controls_are_exported_in_inches_per_hour()
+    {
+        var input = DrainageSiteMapping.ConvertToAPSJsonPayload(Read(feet: true).DS).Value;
+        using var report = new XLWorkbook();
+        InputDataExport.Export(report, input.DrainageSystems.First().Value);
+
+        var sheet = report.Worksheet("Input Storm Water Controls");
+        Assert.Equal(("Side Infiltration Rate (in/h)", 0.5, 0.2), (sheet.Cell(1, 7).GetString(), Math.Round(sheet.Cell(2, 7).GetDouble(), 6), Math.Round(sheet.Cell(2, 8).GetDouble(), 6)));
+    }
 }

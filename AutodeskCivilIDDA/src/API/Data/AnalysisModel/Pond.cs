@@ -44,7 +44,8 @@ namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
       PropertyNames.SetPropertyFromValue(this, PropertyNames.pondPropertyNames["freeboard"],
         UnitConversion.ConvertValueToMetres((double)PropertyNames.GetPropValue(pond, PropertyNames.pondPropertyNames["freeboard"].c3dPropertyName)));
 
-      PropertyNames.SetPropertyFromProperty(this, PropertyNames.pondPropertyNames["baseInfiltrationRate"], pond);
+      PropertyNames.SetPropertyFromValue(this, PropertyNames.pondPropertyNames["baseInfiltrationRate"],
+        UnitConversion.ConvertValueToMetersPerHour((double)PropertyNames.GetPropValue(pond, PropertyNames.pondPropertyNames["baseInfiltrationRate"].c3dPropertyName)));
 
       velocityCalculation = new VelocityCalculation();
       PropertyNames.SetPropertyFromProperty(velocityCalculation, PropertyNames.pondPropertyNames["roughness"], pond);

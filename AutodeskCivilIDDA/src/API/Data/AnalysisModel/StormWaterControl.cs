@@ -130,7 +130,8 @@ namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
       PropertyNames.SetPropertyFromValue(this, PropertyNames.swcPropertyNames["depthAboveBase"],
         UnitConversion.ConvertValueToMetres((double)PropertyNames.GetPropValue(c, PropertyNames.swcPropertyNames["depthAboveBase"].c3dPropertyName)));
 
-      PropertyNames.SetPropertyFromProperty(this, PropertyNames.swcPropertyNames["sideInfiltrationRate"], c);
+      PropertyNames.SetPropertyFromValue(this, PropertyNames.swcPropertyNames["sideInfiltrationRate"],
+        UnitConversion.ConvertValueToMetersPerHour((double)PropertyNames.GetPropValue(c, PropertyNames.swcPropertyNames["sideInfiltrationRate"].c3dPropertyName)));
       PropertyNames.SetPropertyFromProperty(this, PropertyNames.swcPropertyNames["safetyFactorInfil"], c);
     }
     public override ObjectIdCollection GetConnectedElements()

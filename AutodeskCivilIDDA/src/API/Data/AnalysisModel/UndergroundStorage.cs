@@ -45,7 +45,8 @@ namespace Autodesk.Civil.IDDA.API.Data.AnalysisModel
       PropertyNames.SetPropertyFromValue(this, PropertyNames.ugsPropertyNames["freeboard"],
         UnitConversion.ConvertValueToMetres((double)PropertyNames.GetPropValue(uss, PropertyNames.ugsPropertyNames["freeboard"].c3dPropertyName)));
 
-      PropertyNames.SetPropertyFromProperty(this, PropertyNames.ugsPropertyNames["baseInfiltrationRate"], uss);
+      PropertyNames.SetPropertyFromValue(this, PropertyNames.ugsPropertyNames["baseInfiltrationRate"],
+        UnitConversion.ConvertValueToMetersPerHour((double)PropertyNames.GetPropValue(uss, PropertyNames.ugsPropertyNames["baseInfiltrationRate"].c3dPropertyName)));
 
       velocityCalculation = new VelocityCalculation();
       PropertyNames.SetPropertyFromProperty(velocityCalculation, PropertyNames.ugsPropertyNames["roughness"], uss);

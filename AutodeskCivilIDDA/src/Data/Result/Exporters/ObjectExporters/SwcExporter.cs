@@ -86,10 +86,10 @@ namespace Autodesk.Civil.IDDA.Data.Result.Exporters.ObjectExporters
                 DrainageSiteUnitMap.ConvertToTargetUnit(swc.DepthAreaVolumes.Last().Volume, dimensionsMap["volume"]),
 
                 swc.SideInfiltrationRate.HasValue
-                    ? (double) swc.SideInfiltrationRate.Value
+                    ? UnitConversion.ConvertValueToInchesPerHour(swc.SideInfiltrationRate.Value)
                     : string.Empty,
                 swc.BaseInfiltrationRate.HasValue
-                    ? (double) swc.BaseInfiltrationRate.Value
+                    ? UnitConversion.ConvertValueToInchesPerHour(swc.BaseInfiltrationRate.Value)
                     : string.Empty,
                 swc.SafetyFactor
                 ];
@@ -108,10 +108,10 @@ namespace Autodesk.Civil.IDDA.Data.Result.Exporters.ObjectExporters
                 DrainageSiteUnitMap.ConvertToTargetUnit(swc.DepthAreaVolumes.Last().Volume, dimensionsMap["volume"]),
 
                 swc.SideInfiltrationRate.HasValue
-                    ? (double) swc.SideInfiltrationRate.Value
+                    ? UnitConversion.ConvertValueToInchesPerHour(swc.SideInfiltrationRate.Value)
                     : string.Empty,
                 swc.BaseInfiltrationRate.HasValue
-                    ? (double) swc.BaseInfiltrationRate.Value
+                    ? UnitConversion.ConvertValueToInchesPerHour(swc.BaseInfiltrationRate.Value)
                     : string.Empty,
                 swc.SafetyFactor
                 ];   
